@@ -967,7 +967,7 @@ public partial class MenuPanel: MonoBehaviour
 
         HapusKartu();
 
-        for (int i = 0; i < Kartu.Count; i++)
+        for (int i = 0; i < Kartu.Length; i++)
         {
             Kartu[i].color = Color.white;
         }
