@@ -86,40 +86,59 @@ namespace GameServer
         /// <summary>Index into Urutan of the best reading of five cards, jokers standing for any card.</summary>
         static int NilaiLima(string[] lima)
         {
-            var asli = lima.Where(c => !IsJoker(c)).ToList();
-            int jml = lima.Length - asli.Count;
+            var r = new int[5];
+            var s = new char[5];
+            int n = 0;
+            foreach (var c in lima)
+                if (!IsJoker(c)) { r[n] = Nilai(c[1]); s[n] = c[0]; n++; }
+            bool joker = n < 5;
             int best = Urutan.Length - 1;
-            if (jml == 0) best = Kategori(asli, false);
-            else if (jml == 1)
-                foreach (var s in Biasa) best = Math.Min(best, Kategori(asli.Append(s).ToList(), true));
-            else
-                foreach (var s1 in Biasa)
-                    foreach (var s2 in Biasa)
-                        best = Math.Min(best, Kategori(asli.Append(s1).Append(s2).ToList(), true));
+            if (n == 5) return Kategori(r, s, false);
+            for (int i = 0; i < 52; i++)
+            {
+                r[n] = Nilai(Biasa[i][1]); s[n] = Biasa[i][0];
+                if (n == 4) best = Math.Min(best, Kategori(r, s, joker));
+                else
+                    for (int j = i; j < 52; j++) // the two jokers are interchangeable
+                    {
+                        r[4] = Nilai(Biasa[j][1]); s[4] = Biasa[j][0];
+                        best = Math.Min(best, Kategori(r, s, joker));
+                    }
+            }
             return best;
         }
 
         static int Nilai(char r) => r == 'A' ? 14 : r == 'K' ? 13 : r == 'Q' ? 12 : r == 'J' ? 11 : r == '0' ? 10 : r - '0';
 
-        static int Kategori(List<string> k, bool joker)
+        /// <summary>Category of five concrete cards (ranks 2..14, suits); joker tells which variant to name.</summary>
+        static int Kategori(int[] r, char[] s, bool joker)
         {
-            var nilai = k.Select(c => Nilai(c[1])).ToList();
-            var grup = nilai.GroupBy(v => v).Select(g => g.Count()).OrderByDescending(x => x).ToList();
-            bool flush = k.All(c => c[0] == k[0][0]);
-            var urut = nilai.Distinct().OrderBy(v => v).ToList();
-            bool straight = urut.Count == 5 && (urut[4] - urut[0] == 4 || urut.SequenceEqual(new[] { 2, 3, 4, 5, 14 }));
-            bool royal = straight && urut[0] == 10;
+            var hitung = new int[15];
+            int aces = 0, min = 15, max = 0, beda = 0;
+            bool flush = true;
+            for (int i = 0; i < 5; i++)
+            {
+                if (hitung[r[i]]++ == 0) beda++;
+                if (r[i] == 14) aces++;
+                min = Math.Min(min, r[i]); max = Math.Max(max, r[i]);
+                if (s[i] != s[0]) flush = false;
+            }
+            int a = 0, b = 0; // the two largest group sizes
+            for (int v = 2; v <= 14; v++)
+                if (hitung[v] > a) { b = a; a = hitung[v]; } else if (hitung[v] > b) b = hitung[v];
+            bool straight = beda == 5 && (max - min == 4 || (max == 14 && hitung[2] + hitung[3] + hitung[4] + hitung[5] == 4));
+            bool royal = straight && min == 10;
             string kode;
             if (royal && flush) kode = joker ? "RF" : "RFNJ";
-            else if (grup[0] == 5) kode = "5K";
+            else if (a == 5) kode = "5K";
             else if (straight && flush) kode = joker ? "STRF" : "STRFNJ";
-            else if (grup[0] == 4) kode = joker ? "4K" : "4KNJ";
-            else if (grup[0] == 3 && grup[1] == 2) kode = "FH";
+            else if (a == 4) kode = joker ? "4K" : "4KNJ";
+            else if (a == 3 && b == 2) kode = "FH";
             else if (flush) kode = "F";
             else if (straight) kode = "S";
-            else if (grup[0] == 3) kode = "3K";
-            else if (grup[0] == 2 && grup[1] == 2) kode = "2P";
-            else if (nilai.Count(v => v == 14) == 2) kode = "1P";
+            else if (a == 3) kode = "3K";
+            else if (a == 2 && b == 2) kode = "2P";
+            else if (aces == 2) kode = "1P";
             else kode = "X";
             return Array.IndexOf(Urutan, kode);
         }
