@@ -261,7 +261,9 @@ namespace GameServer
             {
                 foreach (var lain in meja.Where(x => x != m && x.User == user)) lain.Kosongkan();
                 m.User = user;
-                if (m.Data == null) Bagikan(m);
+                // A hand the operator queued is the next one dealt at this table, here too.
+                if (m.Antrian.Count > 0) Bagikan(m, m.Antrian.Dequeue().Kartu);
+                else if (m.Data == null) Bagikan(m);
             }
             else duduk = m.User;
             var o = new JsonObject
