@@ -58,12 +58,12 @@ public class GantiPasswordScript : MonoBehaviour
 
     /// <summary>
     /// Each field flips on its own current content type, so fields already out of step stay out of
-    /// step. Sprite 1 marks Standard and sprite 0 marks Alphanumeric, so
+    /// step. Sprite 1 marks Standard and sprite 0 marks Password, so
     /// gambarTombolShowHintPassword needs at least two sprites.
     /// </summary>
     public void ShowHintPassword()
     {
-        if (PasswordLama.contentType == InputField.ContentType.Alphanumeric)
+        if (PasswordLama.contentType == InputField.ContentType.Password)
         {
             PasswordLama.contentType = InputField.ContentType.Standard;
             tombolPasswordLama.GetComponent<Image>().sprite = gambarTombolShowHintPassword[1];
@@ -71,11 +71,11 @@ public class GantiPasswordScript : MonoBehaviour
         }
         else
         {
-            PasswordLama.contentType = InputField.ContentType.Alphanumeric;
+            PasswordLama.contentType = InputField.ContentType.Password;
             tombolPasswordLama.GetComponent<Image>().sprite = gambarTombolShowHintPassword[0];
             PasswordLama.Select();
         }
-        if (PasswordBaru.contentType == InputField.ContentType.Alphanumeric)
+        if (PasswordBaru.contentType == InputField.ContentType.Password)
         {
             PasswordBaru.contentType = InputField.ContentType.Standard;
             tombolPasswordBaru.GetComponent<Image>().sprite = gambarTombolShowHintPassword[1];
@@ -83,11 +83,11 @@ public class GantiPasswordScript : MonoBehaviour
         }
         else
         {
-            PasswordBaru.contentType = InputField.ContentType.Alphanumeric;
+            PasswordBaru.contentType = InputField.ContentType.Password;
             tombolPasswordBaru.GetComponent<Image>().sprite = gambarTombolShowHintPassword[0];
             PasswordBaru.Select();
         }
-        if (PasswordBaruUlangi.contentType == InputField.ContentType.Alphanumeric)
+        if (PasswordBaruUlangi.contentType == InputField.ContentType.Password)
         {
             PasswordBaruUlangi.contentType = InputField.ContentType.Standard;
             tombolPasswordBaruUlangi.GetComponent<Image>().sprite = gambarTombolShowHintPassword[1];
@@ -95,7 +95,7 @@ public class GantiPasswordScript : MonoBehaviour
         }
         else
         {
-            PasswordBaruUlangi.contentType = InputField.ContentType.Alphanumeric;
+            PasswordBaruUlangi.contentType = InputField.ContentType.Password;
             tombolPasswordBaruUlangi.GetComponent<Image>().sprite = gambarTombolShowHintPassword[0];
             PasswordBaruUlangi.Select();
         }

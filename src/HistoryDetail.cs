@@ -54,13 +54,15 @@ public class HistoryDetail : MonoBehaviour
         // a name is shown as a space.
         username.text = dataUser[id - 1].Replace("+", " ");
         win.text = dataWin[id - 1];
-        // The multiplier comes only from these three room names. Any other room shows a blank.
+        // The multiplier comes only from the four multiplier rooms. Any other room shows a blank.
         if (DataGlobal.instance.RoomTableSelected == "5000c x2")
             kali.text = "x2";
         else if (DataGlobal.instance.RoomTableSelected == "5000c x5")
             kali.text = "x5";
         else if (DataGlobal.instance.RoomTableSelected == "5000c x10")
             kali.text = "x10";
+        else if (DataGlobal.instance.RoomTableSelected == "5000c x20")
+            kali.text = "x20";
         else
             kali.text = "";
         // After the cleanup in GetHistory, the first eight characters are read by position as a
@@ -279,7 +281,7 @@ public class HistoryDetail : MonoBehaviour
         {
             // The pool only grows. An object is spawned only when there are fewer than i, so index
             // i-1 always exists. Spares stay hidden from the loop above.
-            if (availableTable.Count - 1 < i)
+            if (availableTable.Count < i)
             {
                 GameObject a = Instantiate(tableToSpawn, tableArea);
                 TableHistory tmp = a.GetComponent<TableHistory>();
@@ -296,6 +298,7 @@ public class HistoryDetail : MonoBehaviour
             // colour tag.
             if (dataHistori[i - 1].Equals("RFM") || dataHistori[i - 1].Equals("RFM1") || dataHistori[i - 1].Equals("RFM2") || dataHistori[i - 1].Equals("RFM3") ||
                 dataHistori[i - 1].Equals("RF") || dataHistori[i - 1].Equals("RF1") || dataHistori[i - 1].Equals("RF2") || dataHistori[i - 1].Equals("RF3") ||
+                dataHistori[i - 1].Equals("5KM") || dataHistori[i - 1].Equals("5KM1") || dataHistori[i - 1].Equals("5KM2") || dataHistori[i - 1].Equals("5KM3") ||
                 dataHistori[i - 1].Equals("5K") || dataHistori[i - 1].Equals("5K1") || dataHistori[i - 1].Equals("5K2") || dataHistori[i - 1].Equals("5K3") ||
                 dataHistori[i - 1].Equals("STRM") || dataHistori[i - 1].Equals("STRM1") || dataHistori[i - 1].Equals("STRM2") || dataHistori[i - 1].Equals("STRM3") ||
                 dataHistori[i - 1].Equals("STR") || dataHistori[i - 1].Equals("STR1") || dataHistori[i - 1].Equals("STR2") || dataHistori[i - 1].Equals("STR3") ||

@@ -751,12 +751,12 @@ public partial class MenuPanel : MonoBehaviour
         else if (bType == "1")
         {
             CancelInvoke("TimerAcePair");
-            // Ace pair is the only rank here that does not re-enable coin out.
             AcePair.text = "PAIR AS";
             int Nilai = int.Parse(NilaiAcePair.text);
             NilaiAcePair.text = "0";
             kredit = int.Parse(AngkaCredit.text);
             AngkaCredit.text = Convert.ToString(Nilai + kredit);
+            TombolCoinOut.interactable = true;
         }
         // Win music is cleared and stopped for every bType, including values that matched no
         // branch, before the history entry is written.

@@ -382,11 +382,15 @@ public partial class MenuPanel : MonoBehaviour
             bKlik = acak[26];
             bPlay = acak[27];
             lbKali = acak[28];
-            // The multiplier label is only shown when it is not 1; 10 is spelled with spaces as "x
-            // 1 0".
+            // The multiplier label is only shown when it is not 1; 10 and 20 are spelled with spaces
+            // as "x 1 0" and "x 2 0".
             if (acak[28] != "1")
             {
-                if (acak[28] == "10")
+                if (acak[28] == "20")
+                {
+                    BetRoom.text = "x 2 0";
+                }
+                else if (acak[28] == "10")
                 {
                     BetRoom.text = "x 1 0";
                 }

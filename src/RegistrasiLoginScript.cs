@@ -42,12 +42,12 @@ public class RegistrasiLoginScript : MonoBehaviour
     private Sprite[] gambarTombolShowHintPassword;
 
     /// <summary>
-    /// Sprite 1 marks Standard and sprite 0 marks Alphanumeric, so gambarTombolShowHintPassword
+    /// Sprite 1 marks Standard and sprite 0 marks Password, so gambarTombolShowHintPassword
     /// needs at least two sprites.
     /// </summary>
     public void ShowHintPassword()
     {
-        if (password.contentType == InputField.ContentType.Alphanumeric)
+        if (password.contentType == InputField.ContentType.Password)
         {
             password.contentType = InputField.ContentType.Standard;
             tombolPassword.GetComponent<Image>().sprite = gambarTombolShowHintPassword[1];
@@ -55,7 +55,7 @@ public class RegistrasiLoginScript : MonoBehaviour
         }
         else
         {
-            password.contentType = InputField.ContentType.Alphanumeric;
+            password.contentType = InputField.ContentType.Password;
             tombolPassword.GetComponent<Image>().sprite = gambarTombolShowHintPassword[0];
             password.Select();
         }

@@ -44,7 +44,7 @@ public static class Adegan
         Dropdown bank = Ambil<Dropdown>("RegistrasiLoginScript.bank");
         bank.AddOptions(new List<string> { "PILIH BANK", "BCA", "MANDIRI", "BRI", "MAYBANK", "PERMATA", "NIAGA", "BNI", "DANAMON", "LAINNYA" });
         Ambil<InputField>("RegistrasiLoginScript.password").contentType = InputField.ContentType.Password;
-        Benda["RegistrasiLoginScript.tombolPassword"].AddComponent<Image>();
+        Benda["RegistrasiLoginScript.tombolPassword"].AddComponent<Image>().sprite = new Sprite("mata 0");
 
         ChatLogin chat = Skrip<ChatLogin>("ChatLogin", null, false);
         Isi(chat, "loading", loading);

@@ -144,7 +144,7 @@ namespace GameServer
                 {
                     var m = CariMeja(G(f, "meja"));
                     if (m == null) return "Fail";
-                    m.Room = G(f, "room") ?? m.Room;
+                    m.Tipe = G(f, "room");
                     return "Success";
                 },
                 ["MasukKartu"] = f =>

@@ -211,7 +211,15 @@ namespace GameServer
             if (m.Antrian.Count > 0)
             {
                 var k = m.Antrian.Dequeue();
-                return E("KIRIMAN>" + Bagikan(m, k.Kartu) + ">" + (string.IsNullOrEmpty(k.Kode) ? "B" : k.Kode));
+                Bagikan(m, k.Kartu);
+                // A "+4K" jackpot marks the hand itself with the combined code (RF4K, 5K4K, STRF4K, 4K4K).
+                if (k.Kode != null && k.Kode.EndsWith("+4K"))
+                {
+                    string[] t = m.Data.Split(' ');
+                    t[2] = k.Kode.Replace("+", "");
+                    m.Data = string.Join(" ", t);
+                }
+                return E("KIRIMAN>" + m.Data + ">" + (string.IsNullOrEmpty(k.Kode) ? "B" : k.Kode));
             }
             return E("KARTU>" + Bagikan(m));
         }

@@ -34,7 +34,8 @@ namespace GameServer
     public class Meja
     {
         public int Nomor;
-        public string Room;
+        public string Room;                       // the room word of PilihRoom (1000c … x20)
+        public string Tipe;                       // the room as the seated player's client names it
         public string User;                       // null = free
         public string Colok = "A";
         public string RoyalFlush = "40000", FiveKing = "20000", StrFlush = "10000", FourKing = "5000";
