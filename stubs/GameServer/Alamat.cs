@@ -190,8 +190,11 @@ namespace GameServer
                     var m = CariMeja(G(f, "meja"));
                     if (m == null) return "Fail";
                     var t = (m.Data ?? "").Split(' ');
+                    // As RefreshWin's status carries the stage the cards were dealt at (lbKecil),
+                    // the code here carries the stage that the table last saved.
+                    string tahap = m.Simpan != null && m.Simpan.TryGetValue("mouse", out string s) && "123".Contains(s) && s.Length == 1 ? s : "";
                     if (t.Length >= 4 && t[0].Length >= 14)
-                        Catat(m, t[2], t[0].Substring(0, 14), G(f, "user"), G(f, "win"), t[3]);
+                        Catat(m, t[2] + tahap, t[0].Substring(0, 14), G(f, "user"), G(f, "win"), t[3]);
                     SimpanPool(m, f);
                     SimpanDeposit(f);
                     return TanganBerikut(m);

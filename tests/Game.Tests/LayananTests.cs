@@ -3,13 +3,8 @@ using Xunit;
 using static Permainan;
 
 /// <summary>The play screen's services: chat, change password, bank, version label, option buttons.</summary>
-public class LayananTests : System.IDisposable
+public class LayananTests : Ujian
 {
-    public LayananTests() => UnityEngine.Engine.Errors.Clear();
-
-    /// <summary>No script may have thrown along the way.</summary>
-    public void Dispose() => Assert.Empty(UnityEngine.Engine.Errors);
-
     static void Login(string nama, string password)
     {
         Buka();

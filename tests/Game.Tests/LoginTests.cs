@@ -2,7 +2,7 @@ using Xunit;
 using static Permainan;
 
 /// <summary>The login screen: registration, login, chat with the operator.</summary>
-public class LoginTests
+public class LoginTests : Ujian
 {
     [Fact]
     public void Registrasi_lalu_login_membuka_layar_main()

@@ -19,12 +19,23 @@ public static class Permainan
     static readonly HttpClient klien = new HttpClient();
     static int nomor;
     static Layar layar;
+    static readonly List<string> pemain = new List<string>();
 
     static Permainan()
     {
         Alamat = "http://127.0.0.1:" + GameServerApp.FreePort() + "/";
         System.Environment.SetEnvironmentVariable("GAME_SERVER_URL", Alamat);
         GameServerApp.Start(Alamat, 7);
+    }
+
+    /// <summary>The players of earlier tests leave, so their tables are free again.</summary>
+    public static void Bersihkan()
+    {
+        foreach (string nama in pemain)
+        {
+            Kirim("Logout", ("user", nama));
+        }
+        pemain.Clear();
     }
 
     /// <summary>A fresh login screen.</summary>
@@ -74,6 +85,7 @@ public static class Permainan
     public static string Masuk(int deposit = 0)
     {
         string nama = NamaBaru();
+        pemain.Add(nama);
         Buka();
         Daftar(nama);
         if (deposit > 0)
@@ -136,4 +148,16 @@ public static class Permainan
         var form = new FormUrlEncodedContent(isian.Select(i => new KeyValuePair<string, string>(i.Item1, i.Item2)));
         return klien.PostAsync(Alamat + alamat, form).Result.Content.ReadAsStringAsync().Result;
     }
+}
+
+/// <summary>Each test starts with every table free, and fails if a script threw on the way.</summary>
+public abstract class Ujian : System.IDisposable
+{
+    protected Ujian()
+    {
+        Permainan.Bersihkan();
+        Engine.Errors.Clear();
+    }
+
+    public void Dispose() => Assert.Empty(Engine.Errors);
 }

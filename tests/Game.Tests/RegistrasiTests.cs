@@ -5,7 +5,7 @@ using Xunit;
 using static Permainan;
 
 /// <summary>The registration form's rules, and the small helpers the client uses.</summary>
-public class RegistrasiTests
+public class RegistrasiTests : Ujian
 {
     const string AturanUsername = "USERNAME YANG DIPERBOLEHKAN\n3 SAMPAI 15 HURUF / ANGKA\nDAN\nMAKSIMUM 1 SPASI";
     const string AturanPassword = "PEMBUATAN PASSWORD\nMINIMAL 6 DIGIT DAN MAKSIMAL 8 DIGIT";
