@@ -22,15 +22,6 @@ public class LobiTests : Ujian
 
     static TextMeshProUGUI Popup() => Layar.Cari("PeringatanPlay.pesan").GetComponent<TextMeshProUGUI>();
 
-    /// <summary>Frees the tables these users hold, so later tests find free ones.</summary>
-    static void Pulang(params string[] nama)
-    {
-        foreach (string n in nama)
-        {
-            Kirim("Logout", ("user", n));
-        }
-    }
-
     [Fact]
     public void Lobi_menampilkan_meja_dan_menolak_duduk()
     {
@@ -59,7 +50,6 @@ public class LobiTests : Ujian
         Lobi("Room2000c");
         Jalankan("click TableDetail#2.SelectMeja");
         Assert.Equal("DEPOSIT TIDAK CUKUP\nSILAHKAN ISI DEPOSIT TERLEBIH DAHULU", Teks("PeringatanPlay.pesan"));
-        Pulang(a, b);
     }
 
     [Fact]
@@ -97,7 +87,6 @@ public class LobiTests : Ujian
         Jalankan("click TableHistory#2.ButtonClickedFunction");
         Assert.Equal("club 2,diamond 5,heart 9,spade 10,club 4,diamond 7,heart 3", Histori());
         Assert.Equal("0", Teks("HistoryDetail.win"));
-        Pulang(nama);
     }
 
     static string Histori() =>
@@ -127,7 +116,6 @@ public class LobiTests : Ujian
         Assert.True(Tampil("MenuPanel.BetRoom"));
         Assert.Equal("x 2 0", Teks("MenuPanel.BetRoom"));
         Assert.Equal("5K1J", Nilai<string>("lbKodeJP"));
-        Pulang(nama);
     }
 
     [Fact]
@@ -143,13 +131,11 @@ public class LobiTests : Ujian
         Buka();
         LoginUlang(nama);
         Assert.Equal("45,000", Teks("MenuPanel.Deposit"));
-        Pulang(nama);
 
         string kecil = Masuk(5000);
         Duduk("Room1000c");
         Jalankan("press", "release");
         Assert.Equal("0 5000", Teks("MenuPanel.Deposit") + " " + Teks("MenuPanel.AngkaCredit"));
-        Pulang(kecil);
     }
 
     [Fact]
