@@ -13,7 +13,7 @@ namespace UnityEngine
     {
         /// <summary>The simulated length of one frame, in seconds.</summary>
         public static float Step = 0.02f;
-        public static int FrameCount { get; private set; }
+        static int FrameCount;
 
         /// <summary>Builders of the scenes that SceneManager.LoadScene can load, by name.</summary>
         public static readonly Dictionary<string, Action> Scenes = new Dictionary<string, Action>();

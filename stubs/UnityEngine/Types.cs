@@ -64,17 +64,18 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>Keeps what it would play; it makes no sound.</summary>
+    /// <summary>Keeps whether it would be playing; it makes no sound.</summary>
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
         public bool loop;
         public bool isPlaying { get; private set; }
-        public AudioClip LastOneShot { get; private set; }
 
         public void Play() => isPlaying = clip != null;
         public void Stop() => isPlaying = false;
-        public void PlayOneShot(AudioClip oneShot) => LastOneShot = oneShot;
+
+        /// <summary>A one-shot sound ends by itself and leaves nothing to keep.</summary>
+        public void PlayOneShot(AudioClip oneShot) { }
     }
 
     public class Camera : Behaviour
