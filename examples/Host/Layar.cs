@@ -60,51 +60,70 @@ public class Layar
         string sasaran = kata.Length > 1 ? kata[1] : "";
         string isi = kata.Length > 2 ? kata[2] : "";
         string catatan = "";
-        switch (perintah)
+        try
         {
-            case "type":
-                var field = Cari(sasaran).GetComponent<InputField>();
-                field.text = "";
-                foreach (char c in isi)
-                {
-                    field.text += c;
+            switch (perintah)
+            {
+                case "type":
+                    var field = Cari(sasaran).GetComponent<InputField>();
+                    field.text = "";
+                    foreach (char c in isi)
+                    {
+                        field.text += c;
+                        Ubah(sasaran);
+                    }
+                    break;
+                case "select":
+                    GameObject pilih = Cari(sasaran);
+                    if (pilih.GetComponent<Dropdown>() is Dropdown d)
+                    {
+                        d.value = int.Parse(isi);
+                    }
+                    else
+                    {
+                        if (isi != "0" && sasaran.StartsWith("AllTable.Room"))
+                        {
+                            // The room toggles are one toggle group in the scene: turning one on turns the others off.
+                            foreach (KeyValuePair<string, GameObject> ruang in Adegan.Benda.Where(b => b.Key.StartsWith("AllTable.Room")))
+                            {
+                                if (ruang.Value.GetComponent<Toggle>() is Toggle lain)
+                                {
+                                    lain.isOn = false;
+                                }
+                            }
+                        }
+                        pilih.GetComponent<Toggle>().isOn = isi != "0";
+                    }
                     Ubah(sasaran);
-                }
-                break;
-            case "select":
-                GameObject pilih = Cari(sasaran);
-                if (pilih.GetComponent<Dropdown>() is Dropdown d)
-                {
-                    d.value = int.Parse(isi);
-                }
-                else
-                {
-                    pilih.GetComponent<Toggle>().isOn = isi != "0";
-                }
-                Ubah(sasaran);
-                break;
-            case "click":
-                int titik = sasaran.LastIndexOf('.');
-                catatan = Klik(sasaran.Substring(0, titik), sasaran.Substring(titik + 1));
-                break;
-            case "press":
-                catatan = Klik("MenuPanel", "CoinInPressed");
-                break;
-            case "release":
-                catatan = Klik("MenuPanel", "CoinInUnPressed");
-                break;
-            case "open":
-            case "close":
-                Cari(sasaran).SetActive(perintah == "open");
-                break;
-            case "wait":
-                Engine.Run(float.Parse(sasaran, CultureInfo.InvariantCulture));
-                return catatan + Perubahan();
-            case "show":
-                sebelum = new Dictionary<string, string>();
-                return Perubahan();
-            default:
-                return "  (perintah tidak dikenal: " + perintah + ")\n";
+                    break;
+                case "click":
+                    int titik = sasaran.LastIndexOf('.');
+                    catatan = Klik(sasaran.Substring(0, titik), sasaran.Substring(titik + 1));
+                    break;
+                case "press":
+                    catatan = Klik("MenuPanel", "CoinInPressed");
+                    break;
+                case "release":
+                    catatan = Klik("MenuPanel", "CoinInUnPressed");
+                    break;
+                case "open":
+                case "close":
+                    Cari(sasaran).SetActive(perintah == "open");
+                    break;
+                case "wait":
+                    Engine.Run(float.Parse(sasaran, CultureInfo.InvariantCulture));
+                    return catatan + Perubahan();
+                case "show":
+                    sebelum = new Dictionary<string, string>();
+                    return Perubahan();
+                default:
+                    return "  (perintah tidak dikenal: " + perintah + ")\n";
+            }
+        }
+        catch (Exception)
+        {
+            // A name, row or method that isn't in the scene; errors inside the scripts go to Engine.Errors in Panggil.
+            return "  (tidak dikenal: " + sasaran + ")\n";
         }
         Engine.Run(Jeda);
         return catatan + Perubahan();

@@ -28,7 +28,8 @@ public class LobiTests : Ujian
         string a = Masuk(10000);
         int mejaA = Duduk("Room2000c");
         string b = Masuk(30000);
-        Lobi("Room2000c");
+        Lobi("Room1000c");
+        Jalankan("select AllTable.Room2000c 1");
         var baris = Enumerable.Range(1, 5).Select(i => "TableDetail#" + i).ToList();
         Assert.Equal(new[] { "006", "007", "008", "009", "010" }, baris.Select(r => Teks(r + ".meja")));
         Assert.Equal(a, Teks(Baris(mejaA) + ".username"));
