@@ -200,6 +200,13 @@ public class AllTable : MonoBehaviour
         }
         WWW PilihRoom = new WWW(DataStatic.PilihRoom, form);
         yield return PilihRoom;
+        if (!string.IsNullOrEmpty(PilihRoom.error))
+        {
+            loading.SetActive(false);
+            CekMeja = true;
+            PeringatanPlay.instance.PopupText("KONEKSI GAGAL\nSILAHKAN COBA LAGI");
+            yield break;
+        }
         meja = new MejaArray();
         meja = JsonUtility.FromJson<MejaArray>(PilihRoom.text);
         // Rows are pooled. All are hidden, then reused by index, and new ones are created only

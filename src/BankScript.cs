@@ -153,6 +153,12 @@ public class BankScript : MonoBehaviour
         form.AddField("user", AESEncrypt.Encrypt(Username.text));
         WWW responseForm = new WWW(DataStatic.KonfirmasiDeposit, form);
         yield return responseForm;
+        if (!string.IsNullOrEmpty(responseForm.error))
+        {
+            loading.SetActive(false);
+            PeringatanPlay.instance.PopupText("KONEKSI GAGAL\nSILAHKAN COBA LAGI");
+            yield break;
+        }
         string[] getData = AESEncrypt.Decrypt(responseForm.text).Split('>');
         UsernameKonfirmasiDeposit.text = Username.text.ToUpper();
         BankKonfirmasiDeposit.text = getData[0].ToUpper();
@@ -169,7 +175,7 @@ public class BankScript : MonoBehaviour
         for (int i = 0; i < NilaiRupiahKonfirmasiDeposit.text.Length; i++)
         {
             char c = NilaiRupiahKonfirmasiDeposit.text[i];
-            if (Char.IsLetter(c))
+            if (!Char.IsDigit(c) && c != ',')
             {
                 Angka = false;
             }
@@ -185,6 +191,7 @@ public class BankScript : MonoBehaviour
                 }
             }
         }
+        Angka = Angka && (NilaiRupiahKonfirmasiDeposit.text.Length == 0 || int.TryParse(NilaiRupiahKonfirmasiDeposit.text.Replace(",", ""), out int _));
 
         if (Angka)
         {
@@ -211,7 +218,7 @@ public class BankScript : MonoBehaviour
         for (int i = 0; i < PenarikanSaldoDeposit.text.Length; i++)
         {
             char c = PenarikanSaldoDeposit.text[i];
-            if (Char.IsLetter(c))
+            if (!Char.IsDigit(c) && c != ',')
             {
                 Angka = false;
             }
@@ -227,6 +234,7 @@ public class BankScript : MonoBehaviour
                 }
             }
         }
+        Angka = Angka && (PenarikanSaldoDeposit.text.Length == 0 || int.TryParse(PenarikanSaldoDeposit.text.Replace(",", ""), out int _));
 
         if (Angka)
         {
@@ -253,7 +261,7 @@ public class BankScript : MonoBehaviour
         for (int i = 0; i < TransferSaldoDeposit.text.Length; i++)
         {
             char c = TransferSaldoDeposit.text[i];
-            if (Char.IsLetter(c))
+            if (!Char.IsDigit(c) && c != ',')
             {
                 Angka = false;
             }
@@ -269,6 +277,7 @@ public class BankScript : MonoBehaviour
                 }
             }
         }
+        Angka = Angka && (TransferSaldoDeposit.text.Length == 0 || int.TryParse(TransferSaldoDeposit.text.Replace(",", ""), out int _));
 
         if (Angka)
         {
@@ -292,6 +301,7 @@ public class BankScript : MonoBehaviour
 
     public void KirimKonfirmasiDeposit()
     {
+        NilaiCoin();
         if (Angka)
         {
             if (BankKonfirmasiDeposit.text.Length == 0)
@@ -349,7 +359,7 @@ public class BankScript : MonoBehaviour
             CanvasKonfirmasiDeposit.SetActive(false);
             PeringatanPlay.instance.PopupText("KONFIRMASI DEPOSIT BERHASIL");
         }
-        else if (responseForm.text == "Fail")
+        else
         {
             PeringatanPlay.instance.PopupText("KONFIRMASI DEPOSIT GAGAL");
         }
@@ -367,6 +377,12 @@ public class BankScript : MonoBehaviour
         form.AddField("user", AESEncrypt.Encrypt(Username.text));
         WWW responseForm = new WWW(DataStatic.KonfirmasiDeposit, form);
         yield return responseForm;
+        if (!string.IsNullOrEmpty(responseForm.error))
+        {
+            loading.SetActive(false);
+            PeringatanPlay.instance.PopupText("KONEKSI GAGAL\nSILAHKAN COBA LAGI");
+            yield break;
+        }
         string[] getData = AESEncrypt.Decrypt(responseForm.text).Split('>');
         UsernamePenarikanDeposit.text = Username.text.ToUpper();
         BankPenarikanDeposit.text = getData[0].ToUpper();
@@ -379,6 +395,7 @@ public class BankScript : MonoBehaviour
     }
     public void KirimPenarikanDeposit()
     {
+        NilaiCoinWithdraw();
         if (Angka)
         {
             if (BankPenarikanDeposit.text.Length == 0)
@@ -499,6 +516,10 @@ public class BankScript : MonoBehaviour
         {
             PeringatanPlay.instance.PopupText("PASSWORD SALAH");
         }
+        else
+        {
+            PeringatanPlay.instance.PopupText("WITHDRAW DEPOSIT GAGAL");
+        }
         yield return null;
     }
 
@@ -513,6 +534,12 @@ public class BankScript : MonoBehaviour
         form.AddField("user", AESEncrypt.Encrypt(Username.text));
         WWW responseForm = new WWW(DataStatic.PenerimaDeposit, form);
         yield return responseForm;
+        if (!string.IsNullOrEmpty(responseForm.error))
+        {
+            loading.SetActive(false);
+            PeringatanPlay.instance.PopupText("KONEKSI GAGAL\nSILAHKAN COBA LAGI");
+            yield break;
+        }
         UsernameTransferDeposit.text = Username.text;
         if (responseForm.text == "kosong")
         {
@@ -540,6 +567,7 @@ public class BankScript : MonoBehaviour
     }
     public void KirimTransferDeposit()
     {
+        NilaiCoinTransfer();
         if (Angka)
         {
             if (NamaPenerimaTransferDeposit.value == 0)
@@ -646,6 +674,10 @@ public class BankScript : MonoBehaviour
         else if (responseForm.text == "Salah")
         {
             PeringatanPlay.instance.PopupText("PASSWORD SALAH");
+        }
+        else
+        {
+            PeringatanPlay.instance.PopupText("TRANSFER DEPOSIT GAGAL");
         }
         yield return null;
     }

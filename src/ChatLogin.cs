@@ -53,7 +53,7 @@ public class ChatLogin : MonoBehaviour
         form.AddField("user", AESEncrypt.Encrypt(Pengirim));
         WWW responseForm = new WWW(DataStatic.TerimaPesanChat, form);
         yield return responseForm;
-        if (responseForm.text != "null")
+        if (string.IsNullOrEmpty(responseForm.error) && responseForm.text != "null")
         {
             Chatting.text += "Operator : " + AESEncrypt.Decrypt(responseForm.text) + "\n";
         }
@@ -80,7 +80,7 @@ public class ChatLogin : MonoBehaviour
         form.AddField("pesan", AESEncrypt.Encrypt(Pesan.text));
         WWW responseForm = new WWW(DataStatic.KirimPesanChat, form);
         yield return responseForm;
-        if (responseForm.text != "null")
+        if (string.IsNullOrEmpty(responseForm.error) && responseForm.text != "null")
         {
             string[] pesan = AESEncrypt.Decrypt(responseForm.text).Split('>');
             Chatting.text += pesan[0] + " : " + pesan[1] + "\n";

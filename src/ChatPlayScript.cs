@@ -54,7 +54,7 @@ public class ChatPlayScript : MonoBehaviour
         form.AddField("user", AESEncrypt.Encrypt(Username.text));
         WWW responseForm = new WWW(DataStatic.TerimaPesanChat, form);
         yield return responseForm;
-        if (responseForm.text != "null")
+        if (string.IsNullOrEmpty(responseForm.error) && responseForm.text != "null")
         {
             Chatting.text += "Operator : " + AESEncrypt.Decrypt(responseForm.text) + "\n";
         }
@@ -81,7 +81,7 @@ public class ChatPlayScript : MonoBehaviour
         form.AddField("pesan", AESEncrypt.Encrypt(Pesan.text));
         WWW responseForm = new WWW(DataStatic.KirimPesanChat, form);
         yield return responseForm;
-        if (responseForm.text != "null")
+        if (string.IsNullOrEmpty(responseForm.error) && responseForm.text != "null")
         {
             string[] pesan = AESEncrypt.Decrypt(responseForm.text).Split('>');
             Chatting.text += pesan[0] + " : " + pesan[1] + "\n";

@@ -148,8 +148,8 @@ public class GantiPasswordScript : MonoBehaviour
     }
 
     /// <summary>
-    /// Fields are cleared only on "Success". A response other than the three known strings shows no
-    /// popup, but loading is still hidden.
+    /// Fields are cleared only on "Success". A response other than the three known strings, or no
+    /// response, shows the failure popup.
     /// </summary>
     IEnumerator GantiPasswordProgress()
     {
@@ -174,6 +174,10 @@ public class GantiPasswordScript : MonoBehaviour
         else if (GantiPassword.text == "Salah")
         {
             PeringatanPlay.instance.PopupText("PASSWORD LAMA SALAH");
+        }
+        else
+        {
+            PeringatanPlay.instance.PopupText("CHANGE PASSWORD FAILED");
         }
         // Loading is hidden one frame after the popup is raised.
         yield return null;

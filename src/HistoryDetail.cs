@@ -394,7 +394,7 @@ public class HistoryDetail : MonoBehaviour
                 result = "Nov";
                 break;
             case "12":
-                result = "Des";
+                result = "Dec";
                 break;
         }
         return result;

@@ -33,6 +33,12 @@ public partial class MenuPanel : MonoBehaviour
         form.AddField("port",AESEncrypt.Encrypt(Port));
         WWW www=new WWW(DataStatic.KeluarCoin,form);
         yield return www;
+        if (!string.IsNullOrEmpty(www.error))
+        {
+            yield return new WaitForSeconds(interpolationPeriod);
+            StartCoroutine(KeluarCoin());
+            yield break;
+        }
     }
     private IEnumerator MasukCoin()
     {
@@ -55,6 +61,12 @@ public partial class MenuPanel : MonoBehaviour
         form.AddField("port",AESEncrypt.Encrypt(Port));
         WWW www=new WWW(DataStatic.MasukCoin,form);
         yield return www;
+        if (!string.IsNullOrEmpty(www.error))
+        {
+            yield return new WaitForSeconds(interpolationPeriod);
+            StartCoroutine(MasukCoin());
+            yield break;
+        }
     }
     
     private void Mati()
@@ -699,7 +711,7 @@ public partial class MenuPanel : MonoBehaviour
             }
             catch (Exception e)
             {
-                PosisiKartu=4;
+                PosisiKartu=0;
             }
         }
     }
@@ -792,7 +804,7 @@ public partial class MenuPanel : MonoBehaviour
             }
             catch (Exception e)
             {
-                PosisiKartu=7;
+                PosisiKartu=0;
             }
         }
     }  

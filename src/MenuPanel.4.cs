@@ -78,7 +78,7 @@ public partial class MenuPanel : MonoBehaviour
             }
             catch (System.Exception)
             {
-                PosisiKartu = 5;
+                PosisiKartu = 0;
             }
         }
     }
@@ -135,7 +135,7 @@ public partial class MenuPanel : MonoBehaviour
             }
             catch (System.Exception)
             {
-                PosisiKartu = 4;
+                PosisiKartu = 0;
             }
         }
     }

@@ -993,7 +993,7 @@ public partial class MenuPanel: MonoBehaviour
        
         TombolGames.interactable = true;
         Pilihan = true;
-        TombolGantung.interactable = true;
+        TombolGantung.interactable = AngkaCredit.text != "0";
         TombolDeal.interactable = false;
         BackgroundLogo2.gameObject.SetActive(true);
         lbGantiColok = "TDK";

@@ -49,6 +49,12 @@ public partial class MenuPanel : MonoBehaviour
 
         WWW www = new WWW(DataStatic.RefreshWin, form);
         yield return www;
+        if (!string.IsNullOrEmpty(www.error))
+        {
+            yield return new WaitForSeconds(interpolationPeriod);
+            StartCoroutine(KirimDataWin(keterangan, status, data, tutup, awal, menang, akhir, bet, namanya));
+            yield break;
+        }
 
         string[] s = AESEncrypt.Decrypt(www.text).Split('>');
 
@@ -108,6 +114,12 @@ public partial class MenuPanel : MonoBehaviour
 
         WWW www = new WWW(DataStatic.Refresh, form);
         yield return www;
+        if (!string.IsNullOrEmpty(www.error))
+        {
+            yield return new WaitForSeconds(interpolationPeriod);
+            StartCoroutine(KirimData(menang, bet));
+            yield break;
+        }
 
         string[] s = AESEncrypt.Decrypt(www.text).Split('>');
 

@@ -93,6 +93,12 @@ public partial class MenuPanel : MonoBehaviour
         form.AddField("user", AESEncrypt.Encrypt(Username.text));
         WWW www = new WWW(DataStatic.KartuBaru, form);
         yield return www;
+        if (!string.IsNullOrEmpty(www.error))
+        {
+            yield return new WaitForSeconds(interpolationPeriod);
+            StartCoroutine(step());
+            yield break;
+        }
         eData = AESEncrypt.Decrypt(www.text);
         AcakKartu();
     }
@@ -186,7 +192,7 @@ public partial class MenuPanel : MonoBehaviour
         form.AddField("user", AESEncrypt.Encrypt(Username.text));
         WWW www = new WWW(DataStatic.CekPesan, form);
         yield return www;
-        if (www.text != "null" && !ChatCanvas.activeSelf)
+        if (string.IsNullOrEmpty(www.error) && www.text != "null" && !ChatCanvas.activeSelf)
         {
             ChatCanvas.SetActive(true);
         }
@@ -227,6 +233,11 @@ public partial class MenuPanel : MonoBehaviour
         form.AddField("user", AESEncrypt.Encrypt(Username.text));
         WWW www = new WWW(DataStatic.CekDeposit, form);
         yield return www;
+        if (!string.IsNullOrEmpty(www.error))
+        {
+            CekKirimanDeposit = true;
+            yield break;
+        }
         KirimanDeposit = int.Parse(AESEncrypt.Decrypt(www.text));
         if (KirimanDeposit > 0)
         {

@@ -161,6 +161,12 @@ public partial class MenuPanel : MonoBehaviour
         form2.AddField("NoWin", AESEncrypt.Encrypt(tempWinner.ToString()));
         WWW www2 = new WWW(DataStatic.Pengumuman, form2);
         yield return www2;
+        if (!string.IsNullOrEmpty(www2.error))
+        {
+            // The old text scrolls again, and the next pass asks once more.
+            okToScroll = true;
+            yield break;
+        }
 
         // The reply needs at least three '#'-separated fields, and the first two must be integers,
         // or this throws.

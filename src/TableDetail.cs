@@ -49,6 +49,11 @@ public class TableDetail : MonoBehaviour
 
         yield return www;
 
+        if (!string.IsNullOrEmpty(www.error))
+        {
+            PeringatanPlay.instance.PopupText("KONEKSI GAGAL\nSILAHKAN COBA LAGI");
+            yield break;
+        }
         DataMeja = new GetDataMeja();
         DataMeja = JsonUtility.FromJson<GetDataMeja>(www.text);
 
@@ -276,7 +281,7 @@ public class TableDetail : MonoBehaviour
         form.AddField("meja", AESEncrypt.Encrypt(meja));
         form.AddField("room", AESEncrypt.Encrypt(room));
         WWW www = new WWW(DataStatic.MasukTipe, form);
-        yield return null;
+        yield return www;
     }
 }
 

@@ -65,9 +65,13 @@ namespace GameServer
             return app;
         }
 
-        public void Stop()
+        /// <summary>Stops answering, as a server out of reach; Lanjut answers again, with the same state.</summary>
+        public void Stop() => listener.Stop();
+
+        public void Lanjut()
         {
-            try { listener.Stop(); listener.Close(); } catch (ObjectDisposedException) { }
+            listener.Start();
+            new Thread(Loop) { IsBackground = true, Name = "GameServer" }.Start();
         }
 
         public static int FreePort()

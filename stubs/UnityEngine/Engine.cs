@@ -107,7 +107,7 @@ namespace UnityEngine
                 {
                     continue;
                 }
-                bool siap = co.tunggu is WWW www ? www.isDone : co.bingkai < FrameCount;
+                bool siap = co.tunggu is WWW www ? www.isDone : co.tunggu is WaitForSeconds w ? Time.time >= w.sampai - 1e-4 : co.bingkai < FrameCount;
                 if (siap)
                 {
                     Lanjut(co);

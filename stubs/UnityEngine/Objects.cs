@@ -235,4 +235,12 @@ namespace UnityEngine
         internal object tunggu;
         internal int bingkai;
     }
+
+    /// <summary>A coroutine that yields it goes on once the simulated clock has moved on by the seconds.</summary>
+    public sealed class WaitForSeconds
+    {
+        internal readonly float sampai;
+
+        public WaitForSeconds(float seconds) => sampai = Time.time + seconds;
+    }
 }

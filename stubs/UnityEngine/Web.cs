@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine (not the engine): WWW does a real HTTP GET, or a form POST; it
 // waits for the reply when it is made, so a coroutine that yields it goes on at the next frame.
+// error is null, or tells why no good reply came (no server, or an HTTP error status).
 // JsonUtility fills the public fields of a [Serializable] class.
 using System;
 using System.Collections.Generic;
@@ -20,6 +21,7 @@ namespace UnityEngine
         static readonly HttpClient klien = new HttpClient { Timeout = TimeSpan.FromSeconds(30) };
 
         public string text { get; } = "";
+        public string error { get; }
         public bool isDone => true;
 
         public WWW(string url) : this(url, null) { }
@@ -32,10 +34,15 @@ namespace UnityEngine
                     ? klien.GetAsync(url).GetAwaiter().GetResult()
                     : klien.PostAsync(url, new FormUrlEncodedContent(form.isian)).GetAwaiter().GetResult();
                 text = balasan.Content.ReadAsStringAsync().GetAwaiter().GetResult();
+                if (!balasan.IsSuccessStatusCode)
+                {
+                    error = (int)balasan.StatusCode + " " + balasan.ReasonPhrase;
+                }
             }
             catch (HttpRequestException e)
             {
                 // As in Unity, a request that reaches no server ends with an empty text.
+                error = e.Message;
                 Console.Error.WriteLine(url + ": " + e.Message);
             }
         }

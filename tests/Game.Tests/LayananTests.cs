@@ -98,7 +98,11 @@ public class LayananTests : Ujian
     public void Bank_informasi_dan_konfirmasi_deposit_yang_tiba()
     {
         string nama = Masuk(100000);
-        Jalankan("open BankScript.CanvasBank", "click BankScript.InformasiRekening");
+        Putus("open BankScript.CanvasBank", "open BankScript.CanvasKonfirmasiDeposit", "click BankScript.KonfirmasiDeposit");
+        Assert.Equal("KONEKSI GAGAL\nSILAHKAN COBA LAGI", Popup());
+        Assert.False(Tampil("Loading"));
+        Assert.False(Tampil("ChatPlayScript"));
+        Jalankan("click BankScript.InformasiRekening");
         Assert.Equal("BCA 1234567890 A/N OPERATOR", Teks("BankScript.InfoRekening"));
 
         Jalankan("open BankScript.CanvasKonfirmasiDeposit", "click BankScript.KonfirmasiDeposit");

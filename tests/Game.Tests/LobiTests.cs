@@ -28,6 +28,9 @@ public class LobiTests : Ujian
         string a = Masuk(10000);
         int mejaA = Duduk("Room2000c");
         string b = Masuk(30000);
+        Putus("close MenuPanel.PesanPertamaCanvas", "open AllTable", "select AllTable.Room1000c 1");
+        Assert.Equal("KONEKSI GAGAL\nSILAHKAN COBA LAGI", Popup().text);
+        Assert.False(Tampil("Loading"));
         Lobi("Room1000c");
         Jalankan("select AllTable.Room2000c 1");
         var baris = Enumerable.Range(1, 5).Select(i => "TableDetail#" + i).ToList();
@@ -38,6 +41,8 @@ public class LobiTests : Ujian
         Jalankan("click " + baris.First(r => Teks(r + ".history") == kosong) + ".SelectHistory");
         Assert.False(Tampil("HistoryDetail.WindowToActivate"));
 
+        Putus("click TableDetail#5.SelectMeja");
+        Assert.Equal("KONEKSI GAGAL\nSILAHKAN COBA LAGI", Popup().text);
         Jalankan("click " + Baris(mejaA) + ".SelectMeja");
         Assert.Equal("MEJA " + mejaA + " SEDANG DIPAKAI\nSILAHKAN PILIH MEJA LAIN", Teks("PeringatanPlay.pesan"));
         Jalankan("close AllTable");
@@ -76,7 +81,7 @@ public class LobiTests : Ujian
         Assert.Equal("/", Teks("TableHistory#22.text"));
         Assert.False(Layar.Cari("TableHistory#22").GetComponent<Button>().enabled);
 
-        string[] bulan = { "Jan", "Feb", "Mar", "Apr", "May", "Jun", "Jul", "Aug", "Sep", "Oct", "Nov", "Des" };
+        string[] bulan = { "Jan", "Feb", "Mar", "Apr", "May", "Jun", "Jul", "Aug", "Sep", "Oct", "Nov", "Dec" };
         DateTime kini = DateTime.Now;
         Assert.Equal(meja.ToString("000") + "|5000c x20|" + nama + "|" + menang + "|x20|" + kini.ToString("dd") + " " + bulan[kini.Month - 1] + " " + kini.Year,
             string.Join("|", new[] { "meja", "room", "username", "win", "kali", "tanggal" }.Select(f => Teks("HistoryDetail." + f))));
@@ -127,16 +132,25 @@ public class LobiTests : Ujian
         Duduk("Roomx2");
         Jalankan("press", "release");
         Assert.Equal("5,000 30000", Teks("MenuPanel.Deposit") + " " + Teks("MenuPanel.AngkaCredit"));
-        Jalankan("click MenuPanel.bet", "wait 2", "click MenuPanel.coinOut");
+        Jalankan("click MenuPanel.bet", "wait 2");
+        Putus("click MenuPanel.coinOut");
+        Jalankan("wait 4");
         Assert.Equal("45,000 5000", Teks("MenuPanel.Deposit") + " " + Teks("MenuPanel.AngkaCredit"));
         Buka();
         LoginUlang(nama);
         Assert.Equal("45,000", Teks("MenuPanel.Deposit"));
 
-        string kecil = Masuk(5000);
-        Duduk("Room1000c");
-        Jalankan("press", "release");
-        Assert.Equal("0 5000", Teks("MenuPanel.Deposit") + " " + Teks("MenuPanel.AngkaCredit"));
+        string kecil = Masuk(1000);
+        Duduk("Room1000c", Kalah);
+        Putus("press", "release");
+        Jalankan("wait 4");
+        Assert.Equal("0 1000", Teks("MenuPanel.Deposit") + " " + Teks("MenuPanel.AngkaCredit"));
+        Buka();
+        LoginUlang(kecil);
+        Assert.Equal("0", Teks("MenuPanel.Deposit"));
+        Jalankan("click MenuPanel.bet", "wait 2", "click MenuPanel.deal", "wait 5");
+        Assert.Equal("0", Teks("MenuPanel.AngkaCredit"));
+        Assert.False(Aktif("MenuPanel.TombolGantung"));
     }
 
     [Fact]

@@ -36,7 +36,8 @@ public class MainTests : Ujian
         Assert.Equal("19000", Teks("MenuPanel.AngkaCredit"));
         Assert.True(Aktif("MenuPanel.TombolBetCollect"));
 
-        Jalankan("click MenuPanel.bet", "wait 2");
+        Putus("click MenuPanel.bet", "wait 2");
+        Jalankan("wait 4");
         Assert.Equal("22000", Teks("MenuPanel.AngkaCredit"));
         Assert.Equal("0", Teks("MenuPanel.BetSatu"));
         Assert.All(Enumerable.Range(1, 7), i => Assert.Null(Kartu(i)));
@@ -93,7 +94,8 @@ public class MainTests : Ujian
         int pool = int.Parse(Teks("MenuPanel.NilaiBonusRoyalFlush"));
         Jalankan("click MenuPanel.deal", "wait 3");
         Assert.Equal("100000", Teks("MenuPanel.NilaiRoyalFlush"));
-        Jalankan("wait 30");
+        Putus("wait 30");
+        Jalankan("wait 6");
         Assert.Equal((19000 + 100000 + pool).ToString(), Teks("MenuPanel.AngkaCredit"));
         Assert.Equal("40000", Teks("MenuPanel.NilaiBonusRoyalFlush"));
         Assert.Equal("0", Teks("MenuPanel.BetSatu"));

@@ -19,13 +19,28 @@ public static class Permainan
     static readonly HttpClient klien = new HttpClient();
     static int nomor;
     static Layar layar;
+    static GameServerApp server;
     static readonly List<string> pemain = new List<string>();
 
     static Permainan()
     {
         Alamat = "http://127.0.0.1:" + GameServerApp.FreePort() + "/";
         System.Environment.SetEnvironmentVariable("GAME_SERVER_URL", Alamat);
-        GameServerApp.Start(Alamat, 7);
+        server = GameServerApp.Start(Alamat, 7);
+    }
+
+    /// <summary>Runs the commands while the server is out of reach, then the server answers again.</summary>
+    public static string Putus(params string[] perintah)
+    {
+        server.Stop();
+        try
+        {
+            return Jalankan(perintah);
+        }
+        finally
+        {
+            server.Lanjut();
+        }
     }
 
     /// <summary>The players of earlier tests leave, so their tables are free again.</summary>
