@@ -521,7 +521,7 @@ public partial class MenuPanel : MonoBehaviour
                 // Credit above a multiple of 10000 stays as credit. Only whole lots go back to the
                 // deposit, each multiplied by Kali. Example: credit 25000 with Kali 2 leaves 5000
                 // credit and adds 40000 to the deposit.
-                int cekkredit = (int)kredit % 10000;
+                int cekkredit = kredit % 10000;
                 Kali = int.Parse(lbKali);
                 hasil = (kredit - cekkredit) * Kali;
 

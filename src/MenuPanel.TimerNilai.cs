@@ -35,13 +35,13 @@ public partial class MenuPanel : MonoBehaviour
                         // All amounts are re-read from the on-screen text on every call. The text
                         // fields, not locals, carry the remaining amounts between steps, so each
                         // one must always hold a plain integer.
-                        int NBnRF = int.Parse(NilaiBonus.text.ToString());
-                        int NBRF = int.Parse(NilaiBonusRoyalFlush.text.ToString());
-                        int NRF = int.Parse(NilaiRoyalFlush.text.ToString());
+                        int NBnRF = int.Parse(NilaiBonus.text);
+                        int NBRF = int.Parse(NilaiBonusRoyalFlush.text);
+                        int NRF = int.Parse(NilaiRoyalFlush.text);
                         // Credit is also re-read from its text each step, so AngkaCredit.text is
                         // the running total. Anything written to it between steps is carried
                         // forward.
-                        kredit = int.Parse(AngkaCredit.text.ToString());
+                        kredit = int.Parse(AngkaCredit.text);
                         int b3RF = int.Parse(bPlay);
                         string romRF = Room.text;
                         // NilaiBet runs after the fields are read and before bet01–bet04 are
@@ -192,10 +192,10 @@ public partial class MenuPanel : MonoBehaviour
                     // Same pattern as case 10, with NilaiBonus5ofAKing as the hand bonus and
                     // NilaiAKingOf5 as the hand amount.
                     case 9:
-                        int NB5oK = int.Parse(NilaiBonus5ofAKing.text.ToString());
-                        int NBn5oK = int.Parse(NilaiBonus.text.ToString());
-                        int N5oK = int.Parse(NilaiAKingOf5.text.ToString());
-                        kredit = int.Parse(AngkaCredit.text.ToString());
+                        int NB5oK = int.Parse(NilaiBonus5ofAKing.text);
+                        int NBn5oK = int.Parse(NilaiBonus.text);
+                        int N5oK = int.Parse(NilaiAKingOf5.text);
+                        kredit = int.Parse(AngkaCredit.text);
                         int b35oK = int.Parse(bPlay);
                         string rom5oK = Room.text;
                         NilaiBet();
@@ -322,10 +322,10 @@ public partial class MenuPanel : MonoBehaviour
                     // Same pattern as case 10, with NilaiBonusStraightFlush as the hand bonus and
                     // NilaiStraightFlush as the hand amount.
                     case 8:
-                        int NBStRF = int.Parse(NilaiBonusStraightFlush.text.ToString());
-                        int NBn8 = int.Parse(NilaiBonus.text.ToString());
-                        int NStRF = int.Parse(NilaiStraightFlush.text.ToString());
-                        kredit = int.Parse(AngkaCredit.text.ToString());
+                        int NBStRF = int.Parse(NilaiBonusStraightFlush.text);
+                        int NBn8 = int.Parse(NilaiBonus.text);
+                        int NStRF = int.Parse(NilaiStraightFlush.text);
+                        kredit = int.Parse(AngkaCredit.text);
                         int b38 = int.Parse(bPlay);
                         string rom8 = Room.text;
                         NilaiBet();
@@ -445,10 +445,10 @@ public partial class MenuPanel : MonoBehaviour
                     // Same pattern as case 10, with NilaiBonus4ofAKing as the hand bonus and
                     // NilaiAKingOf4 as the hand amount.
                     case 7:
-                        int NB4oK = int.Parse(NilaiBonus4ofAKing.text.ToString());
-                        int NBn4oK = int.Parse(NilaiBonus.text.ToString());
-                        int N4oK = int.Parse(NilaiAKingOf4.text.ToString());
-                        kredit = int.Parse(AngkaCredit.text.ToString());
+                        int NB4oK = int.Parse(NilaiBonus4ofAKing.text);
+                        int NBn4oK = int.Parse(NilaiBonus.text);
+                        int N4oK = int.Parse(NilaiAKingOf4.text);
+                        kredit = int.Parse(AngkaCredit.text);
                         int b34oK = int.Parse(bPlay);
                         string rom4oK = Room.text;
                         NilaiBet();
@@ -568,9 +568,9 @@ public partial class MenuPanel : MonoBehaviour
                     // Full house has no room check and no shared bonus. Its hand bonus is paid
                     // only when AngkaFull matches one of the Colok values.
                     case 6:
-                        int NBFH = int.Parse(NilaiBonusFullHouse.text.ToString());
-                        int NFH = int.Parse(NilaiFullHouse.text.ToString());
-                        kredit = int.Parse(AngkaCredit.text.ToString());
+                        int NBFH = int.Parse(NilaiBonusFullHouse.text);
+                        int NFH = int.Parse(NilaiFullHouse.text);
+                        kredit = int.Parse(AngkaCredit.text);
 
                         if (NFH == 0)
                         {
@@ -592,7 +592,7 @@ public partial class MenuPanel : MonoBehaviour
                             // compared.
                             if (Colok3 == "" && TutupColok3 == "")
                             {
-                                string getAngkaWin2 = AngkaFull.text.ToString();
+                                string getAngkaWin2 = AngkaFull.text;
                                 // "10" is mapped to "0" before comparing, so an AngkaFull of "10"
                                 // matches a Colok value of "0".
                                 if (getAngkaWin2 == "10") { getAngkaWin2 = "0"; }
@@ -631,7 +631,7 @@ public partial class MenuPanel : MonoBehaviour
                             {
                                 // Otherwise Colok3 is compared as well, with the same "10" to "0"
                                 // mapping.
-                                string getAngkaWin2 = AngkaFull.text.ToString();
+                                string getAngkaWin2 = AngkaFull.text;
                                 if (getAngkaWin2 == "10") { getAngkaWin2 = "0"; }
                                 if (getAngkaWin2 == Colok1 || getAngkaWin2 == Colok2 || getAngkaWin2 == Colok3)
                                 {
@@ -667,8 +667,8 @@ public partial class MenuPanel : MonoBehaviour
                     // Cases 5 to 1 have one field each: no bonus, no room pacing and a fixed
                     // 0.0002 s delay.
                     case 5:
-                        int NFl = int.Parse(NilaiFlush.text.ToString());
-                        kredit = int.Parse(AngkaCredit.text.ToString());
+                        int NFl = int.Parse(NilaiFlush.text);
+                        kredit = int.Parse(AngkaCredit.text);
                         // The round finishes when the field reads exactly 0. A field that is not a
                         // multiple of 100 passes 0 and keeps counting below it.
                         if (NFl == 0)
@@ -696,8 +696,8 @@ public partial class MenuPanel : MonoBehaviour
                         break;
 
                     case 4:
-                        int NS = int.Parse(NilaiStraight.text.ToString());
-                        kredit = int.Parse(AngkaCredit.text.ToString());
+                        int NS = int.Parse(NilaiStraight.text);
+                        kredit = int.Parse(AngkaCredit.text);
 
                         if (NS == 0)
                         {
@@ -722,8 +722,8 @@ public partial class MenuPanel : MonoBehaviour
                         break;
 
                     case 3:
-                        int N3 = int.Parse(NilaiAKingOf3.text.ToString());
-                        kredit = int.Parse(AngkaCredit.text.ToString());
+                        int N3 = int.Parse(NilaiAKingOf3.text);
+                        kredit = int.Parse(AngkaCredit.text);
 
                         if (N3 == 0)
                         {
@@ -748,8 +748,8 @@ public partial class MenuPanel : MonoBehaviour
                         break;
 
                     case 2:
-                        int NP2 = int.Parse(NilaiPair2.text.ToString());
-                        kredit = int.Parse(AngkaCredit.text.ToString());
+                        int NP2 = int.Parse(NilaiPair2.text);
+                        kredit = int.Parse(AngkaCredit.text);
 
                         if (NP2 == 0)
                         {
@@ -775,8 +775,8 @@ public partial class MenuPanel : MonoBehaviour
                         break;
 
                     case 1:
-                        int NPP = int.Parse(NilaiAcePair.text.ToString());
-                        kredit = int.Parse(AngkaCredit.text.ToString());
+                        int NPP = int.Parse(NilaiAcePair.text);
+                        kredit = int.Parse(AngkaCredit.text);
 
                         if (NPP == 0)
                         {
@@ -814,8 +814,8 @@ public partial class MenuPanel : MonoBehaviour
                 switch (ngJP)
                 {
                     case 10:
-                        int N10 = int.Parse(NilaiRoyalFlush.text.ToString());
-                        kredit = int.Parse(AngkaCredit.text.ToString());
+                        int N10 = int.Parse(NilaiRoyalFlush.text);
+                        kredit = int.Parse(AngkaCredit.text);
 
                         if (N10 == 0)
                         {
@@ -858,8 +858,8 @@ public partial class MenuPanel : MonoBehaviour
                         break;
 
                     case 9:
-                        int N95F = int.Parse(NilaiAKingOf5.text.ToString());
-                        kredit = int.Parse(AngkaCredit.text.ToString());
+                        int N95F = int.Parse(NilaiAKingOf5.text);
+                        kredit = int.Parse(AngkaCredit.text);
 
                         if (N95F == 0)
                         {
@@ -893,8 +893,8 @@ public partial class MenuPanel : MonoBehaviour
                         break;
 
                     case 8:
-                        int N8StRF = int.Parse(NilaiStraightFlush.text.ToString());
-                        kredit = int.Parse(AngkaCredit.text.ToString());
+                        int N8StRF = int.Parse(NilaiStraightFlush.text);
+                        kredit = int.Parse(AngkaCredit.text);
 
                         if (N8StRF == 0)
                         {
@@ -928,8 +928,8 @@ public partial class MenuPanel : MonoBehaviour
                         break;
 
                     case 7:
-                        int N74oK = int.Parse(NilaiAKingOf4.text.ToString());
-                        kredit = int.Parse(AngkaCredit.text.ToString());
+                        int N74oK = int.Parse(NilaiAKingOf4.text);
+                        kredit = int.Parse(AngkaCredit.text);
 
                         if (N74oK == 0)
                         {

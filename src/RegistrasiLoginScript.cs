@@ -317,7 +317,7 @@ public class RegistrasiLoginScript : MonoBehaviour
                     // Split gives one more piece than there are separators. For example, "A.B."
                     // splits into "A", "B" and "", giving a count of 2, so the trailing dot is
                     // removed and "A.B" remains.
-                    int jumlahtitik = username.text.Split(char.Parse(".")).Length - 1;
+                    int jumlahtitik = username.text.Split('.').Length - 1;
                     print(jumlahtitik);
                     if (jumlahtitik > 1)
                     {
@@ -326,7 +326,7 @@ public class RegistrasiLoginScript : MonoBehaviour
                 }
                 else if (username.text.Substring(username.text.Length - 1) == " ")
                 {
-                    int jumlahspasi = username.text.Split(char.Parse(" ")).Length - 1;
+                    int jumlahspasi = username.text.Split(' ').Length - 1;
                     if (jumlahspasi > 1)
                     {
                         username.text = username.text.Substring(0, username.text.Length - 1);
@@ -334,7 +334,7 @@ public class RegistrasiLoginScript : MonoBehaviour
                 }
                 else if(username.text.Substring(username.text.Length - 1) == "-")
                 {
-                    int jumlahstrip = username.text.Split(char.Parse("-")).Length - 1;
+                    int jumlahstrip = username.text.Split('-').Length - 1;
                     if (jumlahstrip > 1)
                     {
                         username.text = username.text.Substring(0, username.text.Length - 1);
