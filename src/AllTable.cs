@@ -207,7 +207,6 @@ public class AllTable : MonoBehaviour
             PeringatanPlay.instance.PopupText("KONEKSI GAGAL\nSILAHKAN COBA LAGI");
             yield break;
         }
-        meja = new MejaArray();
         meja = JsonUtility.FromJson<MejaArray>(PilihRoom.text);
         // Rows are pooled. All are hidden, then reused by index, and new ones are created only
         // when the response has more tables than the pool. Surplus rows stay hidden.

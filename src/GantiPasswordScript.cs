@@ -134,10 +134,7 @@ public class GantiPasswordScript : MonoBehaviour
             return;
         }
 
-        string passwordBaru = PasswordBaru.text;
-        string passwordUlangi = PasswordBaruUlangi.text;
-
-        if (passwordBaru == passwordUlangi)
+        if (PasswordBaru.text == PasswordBaruUlangi.text)
         {
             StartCoroutine(GantiPasswordProgress());
         }

@@ -239,7 +239,6 @@ public class HistoryDetail : MonoBehaviour
         form.AddField("meja", AESEncrypt.Encrypt(PilihanMeja.ToString()));
         WWW www = new WWW(DataStatic.CekHistori, form);
         yield return www;
-        data = new CekHistori();
         data = JsonUtility.FromJson<CekHistori>(www.text);
 
         foreach (HistoriDetail i in data.histori)
@@ -283,8 +282,7 @@ public class HistoryDetail : MonoBehaviour
             // i-1 always exists. Spares stay hidden from the loop above.
             if (availableTable.Count < i)
             {
-                GameObject a = Instantiate(tableToSpawn, tableArea);
-                TableHistory tmp = a.GetComponent<TableHistory>();
+                TableHistory tmp = Instantiate(tableToSpawn, tableArea).GetComponent<TableHistory>();
                 availableTable.Add(tmp);
                 // buttons and availableTable are filled together, so the same index always refers
                 // to the same entry.

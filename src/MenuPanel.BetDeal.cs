@@ -415,7 +415,7 @@ public partial class MenuPanel : MonoBehaviour
 
     private void masukKartu()
     {
-        string SementaraJP="";
+        string SementaraJP;
         if(lbKodeJP == "J4K" || lbKodeJP == "JSTRF" || lbKodeJP == "J5K" || lbKodeJP == "JRF"
         || lbKodeJP == "RF+4K" || lbKodeJP == "5K1J" || lbKodeJP == "5K+4K" || lbKodeJP == "STRF+4K" || lbKodeJP == "4K+4K"){
             SementaraJP=lbKodeJP;            

@@ -771,8 +771,7 @@ public partial class MenuPanel : MonoBehaviour
         // NilaiBet must fill bet01 to bet04 first, because the bonus is their sum times a fixed
         // multiplier. For example, bets 10, 20, 0 and 5 give 35 * 50 = 1750.
         int Nilai = bet01 + bet02 + bet03 + bet04;
-        int a = Nilai * 50;
-        NilaiBonus.text = a.ToString();
+        NilaiBonus.text = (Nilai * 50).ToString();
         // A near-zero Invoke delay still runs TimerNilai on a later frame rather than inside this
         // call, so NilaiBonus is already set when it runs.
         Invoke("TimerNilai", 0.00007f);
@@ -782,8 +781,7 @@ public partial class MenuPanel : MonoBehaviour
         NilaiBet();
         int Nilai = bet01 + bet02 + bet03 + bet04;
         // Same as BonusRoyal with multiplier 20. For example, bets summing to 35 give 700.
-        int a = Nilai * 20;
-        NilaiBonus.text = a.ToString();
+        NilaiBonus.text = (Nilai * 20).ToString();
         Invoke("TimerNilai", 0.0001f);
     }
     void BonusSTR()
@@ -791,8 +789,7 @@ public partial class MenuPanel : MonoBehaviour
         NilaiBet();
         int Nilai = bet01 + bet02 + bet03 + bet04;
         // Multiplier 10. For example, bets summing to 35 give 350.
-        int a = Nilai * 10;
-        NilaiBonus.text = a.ToString();
+        NilaiBonus.text = (Nilai * 10).ToString();
         Invoke("TimerNilai", 0.0002f);
     }
     void Bonus4()
@@ -800,8 +797,7 @@ public partial class MenuPanel : MonoBehaviour
         NilaiBet();
         int Nilai = bet01 + bet02 + bet03 + bet04;
         // Multiplier 5. For example, bets summing to 35 give 175.
-        int a = Nilai * 5;
-        NilaiBonus.text = a.ToString();
+        NilaiBonus.text = (Nilai * 5).ToString();
         Invoke("TimerNilai", 0.0002f);
     }
 

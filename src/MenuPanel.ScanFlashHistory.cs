@@ -1060,12 +1060,9 @@ public partial class MenuPanel: MonoBehaviour
         // throwing.
         int tBet = (bet01 + bet02 + bet03 + bet04) * Kali;
 
-        int Credit = 0;
-        int Credit2 = 0;
-        int Bonus = 0;
-        Credit = tempCreditAwal * Kali + tempDepositAwal;
-        Credit2 = cekIn * Kali + cekDe;
-        Bonus = Credit2 - Credit;
+        int Credit = tempCreditAwal * Kali + tempDepositAwal;
+        int Credit2 = cekIn * Kali + cekDe;
+        int Bonus = Credit2 - Credit;
 
         ptgKartu = eData.Split(' ');
 

@@ -54,7 +54,6 @@ public class TableDetail : MonoBehaviour
             PeringatanPlay.instance.PopupText("KONEKSI GAGAL\nSILAHKAN COBA LAGI");
             yield break;
         }
-        DataMeja = new GetDataMeja();
         DataMeja = JsonUtility.FromJson<GetDataMeja>(www.text);
 
         if (AESEncrypt.Decrypt(DataMeja.Meja[0].user) == "")
