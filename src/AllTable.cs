@@ -218,8 +218,8 @@ public class AllTable : MonoBehaviour
         {
             if((DetailTable.Count - 1 < i))
             {
-                TableDetail sd = Instantiate(tableToSpawn, tableArea).GetComponent<TableDetail>();
-                DetailTable.Add(sd);
+                TableDetail spawned = Instantiate(tableToSpawn, tableArea).GetComponent<TableDetail>();
+                DetailTable.Add(spawned);
             }
             DetailTable[i].gameObject.SetActive(true);
             meja.meja[i].meja = AESEncrypt.Decrypt(meja.meja[i].meja);

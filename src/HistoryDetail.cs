@@ -91,9 +91,9 @@ public class HistoryDetail : MonoBehaviour
         // Holds two 1-based card positions. The first character is one position and the rest of
         // the string is the other, so "37" dims cards 3 and 7. Both positions must be between 1
         // and 7.
-        string t1 = dataTutup[id - 1];
-        kartu[int.Parse(t1.Substring(0, 1)) - 1].color = warnaGelap;
-        kartu[int.Parse(t1.Substring(1)) - 1].color = warnaGelap;
+        string tutup = dataTutup[id - 1];
+        kartu[int.Parse(tutup.Substring(0, 1)) - 1].color = warnaGelap;
+        kartu[int.Parse(tutup.Substring(1)) - 1].color = warnaGelap;
     }
 
     /// <summary>
@@ -282,11 +282,11 @@ public class HistoryDetail : MonoBehaviour
             // i-1 always exists. Spares stay hidden from the loop above.
             if (availableTable.Count < i)
             {
-                TableHistory tmp = Instantiate(tableToSpawn, tableArea).GetComponent<TableHistory>();
-                availableTable.Add(tmp);
+                TableHistory spawned = Instantiate(tableToSpawn, tableArea).GetComponent<TableHistory>();
+                availableTable.Add(spawned);
                 // buttons and availableTable are filled together, so the same index always refers
                 // to the same entry.
-                buttons.Add(tmp.GetComponent<Image>());
+                buttons.Add(spawned.GetComponent<Image>());
             }
 
             buttons[i - 1].GetComponentInChildren<Button>().interactable = true;

@@ -414,8 +414,8 @@ public partial class MenuPanel : MonoBehaviour
         form.AddField("colok", AESEncrypt.Encrypt(AngkaFull.text));
 
         // The server reply is awaited but never read.
-        var getHistory = new WWW(DataStatic.UbahColok, form);
-        yield return getHistory;
+        var www = new WWW(DataStatic.UbahColok, form);
+        yield return www;
     }
 
     public void CoinInPressed()

@@ -154,14 +154,14 @@ public partial class MenuPanel : MonoBehaviour
         // width.
         okToScroll = false;
 
-        WWWForm form2 = new WWWForm();
+        WWWForm form = new WWWForm();
         // The last announcement and winner numbers are sent back and replaced from the reply, so
         // each request continues from the previous one.
-        form2.AddField("NoPeng", AESEncrypt.Encrypt(tempPengumuman.ToString()));
-        form2.AddField("NoWin", AESEncrypt.Encrypt(tempWinner.ToString()));
-        WWW www2 = new WWW(DataStatic.Pengumuman, form2);
-        yield return www2;
-        if (!string.IsNullOrEmpty(www2.error))
+        form.AddField("NoPeng", AESEncrypt.Encrypt(tempPengumuman.ToString()));
+        form.AddField("NoWin", AESEncrypt.Encrypt(tempWinner.ToString()));
+        WWW www = new WWW(DataStatic.Pengumuman, form);
+        yield return www;
+        if (!string.IsNullOrEmpty(www.error))
         {
             // The old text scrolls again, and the next pass asks once more.
             okToScroll = true;
@@ -170,7 +170,7 @@ public partial class MenuPanel : MonoBehaviour
 
         // The reply needs at least three '#'-separated fields, and the first two must be integers,
         // or this throws.
-        string[] Packets = AESEncrypt.Decrypt(www2.text).Split('#');
+        string[] Packets = AESEncrypt.Decrypt(www.text).Split('#');
         tempPengumuman = int.Parse(Packets[0]);
         tempWinner = int.Parse(Packets[1]);
         TextBerjalan.text = Packets[2];
