@@ -57,7 +57,7 @@ public partial class MenuPanel : MonoBehaviour
                             {
                                 // When bMouse is "7", this call neither finishes nor reschedules,
                                 // so the chain stops here.
-                                if (this.bMouse != "7")
+                                if (bMouse != "7")
                                 {
                                     // The hand bonus field was drained to 0 earlier, and the fixed
                                     // value 40000 is written back into it here.
@@ -66,7 +66,7 @@ public partial class MenuPanel : MonoBehaviour
                                     // pending TimerRoyalFlush call runs after it.
                                     CancelInvoke("TimerRoyalFlush");
                                     RoyalFlush.text = "R O Y A L  F L U S H";
-                                    TombolCoinOut.GetComponent<Button>().interactable = true;
+                                    TombolCoinOut.interactable = true;
                                     DataGlobal.instance.MusicWin = false;
                                     DataGlobal.instance.StopSound();
                                     // The history entry is written last, after the button and the
@@ -86,7 +86,7 @@ public partial class MenuPanel : MonoBehaviour
                                     // bMouse stays "5" while the hand amount counts. The finishing
                                     // branch above checks it against "7" only.
                                     bMouse = "5";
-                                    TombolBetCollect.GetComponent<Button>().interactable = true;
+                                    TombolBetCollect.interactable = true;
                                     // Only the hand amount is paced by room. "2000c" uses a
                                     // shorter delay than "1000c". The outer check guarantees one
                                     // of the two branches matches, so the chain always continues.
@@ -116,12 +116,12 @@ public partial class MenuPanel : MonoBehaviour
                             // but only when all four bets equal bPlay.
                             if (NRF == 0)
                             {
-                                if (this.bMouse != "7")
+                                if (bMouse != "7")
                                 {
                                     NilaiBonusRoyalFlush.text = "40000";
                                     CancelInvoke("TimerRoyalFlush");
                                     RoyalFlush.text = "R O Y A L  F L U S H";
-                                    TombolCoinOut.GetComponent<Button>().interactable = true;
+                                    TombolCoinOut.interactable = true;
                                     DataGlobal.instance.MusicWin = false;
                                     DataGlobal.instance.StopSound();
                                     lanjutMasukHistori();
@@ -141,7 +141,7 @@ public partial class MenuPanel : MonoBehaviour
                                         NilaiRoyalFlush.text = (NRF - 100).ToString();
                                         AngkaCredit.text = (kredit + 100).ToString();
                                         bMouse = "5";
-                                        TombolBetCollect.GetComponent<Button>().interactable = true;
+                                        TombolBetCollect.interactable = true;
                                         // In rooms other than "1000c" and "2000c" the hand amount
                                         // uses this shorter delay.
                                         Invoke("TimerNilai", 0.00000214375f);
@@ -175,7 +175,7 @@ public partial class MenuPanel : MonoBehaviour
                                         NilaiRoyalFlush.text = (NRF - 100).ToString();
                                         AngkaCredit.text = (kredit + 100).ToString();
                                         bMouse = "5";
-                                        TombolBetCollect.GetComponent<Button>().interactable = true;
+                                        TombolBetCollect.interactable = true;
                                         Invoke("TimerNilai", 0.00000214375f);
                                     }
                                     else
@@ -205,7 +205,7 @@ public partial class MenuPanel : MonoBehaviour
                         {
                             if (N5oK == 0)
                             {
-                                if (this.bMouse != "7")
+                                if (bMouse != "7")
                                 {
                                     // The drained hand bonus is set to 20000 when the round
                                     // finishes.
@@ -214,7 +214,7 @@ public partial class MenuPanel : MonoBehaviour
                                     // case 10.
                                     CancelInvoke("TimerLimaofAkind");
                                     AKingOf5.text = "5  O F  A  K I N D";
-                                    TombolCoinOut.GetComponent<Button>().interactable = true;
+                                    TombolCoinOut.interactable = true;
                                     DataGlobal.instance.MusicWin = false;
                                     DataGlobal.instance.StopSound();
                                     lanjutMasukHistori();
@@ -227,7 +227,7 @@ public partial class MenuPanel : MonoBehaviour
                                     NilaiAKingOf5.text = (N5oK - 100).ToString();
                                     AngkaCredit.text = (kredit + 100).ToString();
                                     bMouse = "5";
-                                    TombolBetCollect.GetComponent<Button>().interactable = true;
+                                    TombolBetCollect.interactable = true;
                                     if (rom5oK == "1000c")
                                     {
                                         // The room-paced delay for the hand amount; "2000c" again
@@ -251,12 +251,12 @@ public partial class MenuPanel : MonoBehaviour
                         {
                             if (N5oK == 0)
                             {
-                                if (this.bMouse != "7")
+                                if (bMouse != "7")
                                 {
                                     NilaiBonus5ofAKing.text = "20000";
                                     CancelInvoke("TimerLimaofAkind");
                                     AKingOf5.text = "5  O F  A  K I N D";
-                                    TombolCoinOut.GetComponent<Button>().interactable = true;
+                                    TombolCoinOut.interactable = true;
                                     DataGlobal.instance.MusicWin = false;
                                     DataGlobal.instance.StopSound();
                                     lanjutMasukHistori();
@@ -276,7 +276,7 @@ public partial class MenuPanel : MonoBehaviour
                                         NilaiAKingOf5.text = (N5oK - 100).ToString();
                                         AngkaCredit.text = (kredit + 100).ToString();
                                         bMouse = "5";
-                                        TombolBetCollect.GetComponent<Button>().interactable = true;
+                                        TombolBetCollect.interactable = true;
                                         Invoke("TimerNilai", 0.0000140000f);
                                     }
                                     else
@@ -305,7 +305,7 @@ public partial class MenuPanel : MonoBehaviour
                                         NilaiAKingOf5.text = (N5oK - 100).ToString();
                                         AngkaCredit.text = (kredit + 100).ToString();
                                         bMouse = "5";
-                                        TombolBetCollect.GetComponent<Button>().interactable = true;
+                                        TombolBetCollect.interactable = true;
                                         Invoke("TimerNilai", 0.0000140000f);
                                     }
                                     else
@@ -334,14 +334,14 @@ public partial class MenuPanel : MonoBehaviour
                         {
                             if (NStRF == 0)
                             {
-                                if (this.bMouse != "7")
+                                if (bMouse != "7")
                                 {
                                     // The drained hand bonus is set to 10000 when the round
                                     // finishes.
                                     NilaiBonusStraightFlush.text = "10000";
                                     CancelInvoke("TimerSTRFlush");
                                     StraightFlush.text = "S T R  F L U S H";
-                                    TombolCoinOut.GetComponent<Button>().interactable = true;
+                                    TombolCoinOut.interactable = true;
                                     DataGlobal.instance.MusicWin = false;
                                     DataGlobal.instance.StopSound();
                                     lanjutMasukHistori();
@@ -354,7 +354,7 @@ public partial class MenuPanel : MonoBehaviour
                                     NilaiStraightFlush.text = (NStRF - 100).ToString();
                                     AngkaCredit.text = (kredit + 100).ToString();
                                     bMouse = "5";
-                                    TombolBetCollect.GetComponent<Button>().interactable = true;
+                                    TombolBetCollect.interactable = true;
                                     if (rom8 == "1000c")
                                     {
                                         // The room-paced delay for the hand amount.
@@ -377,12 +377,12 @@ public partial class MenuPanel : MonoBehaviour
                         {
                             if (NStRF == 0)
                             {
-                                if (this.bMouse != "7")
+                                if (bMouse != "7")
                                 {
                                     NilaiBonusStraightFlush.text = "10000";
                                     CancelInvoke("TimerSTRFlush");
                                     StraightFlush.text = "S T R  F L U S H";
-                                    TombolCoinOut.GetComponent<Button>().interactable = true;
+                                    TombolCoinOut.interactable = true;
                                     DataGlobal.instance.MusicWin = false;
                                     DataGlobal.instance.StopSound();
                                     lanjutMasukHistori();
@@ -400,7 +400,7 @@ public partial class MenuPanel : MonoBehaviour
                                         NilaiStraightFlush.text = (NStRF - 100).ToString();
                                         AngkaCredit.text = (kredit + 100).ToString();
                                         bMouse = "5";
-                                        TombolBetCollect.GetComponent<Button>().interactable = true;
+                                        TombolBetCollect.interactable = true;
                                         Invoke("TimerNilai", 0.0000470000f);
                                     }
                                     else
@@ -428,7 +428,7 @@ public partial class MenuPanel : MonoBehaviour
                                         NilaiStraightFlush.text = (NStRF - 100).ToString();
                                         AngkaCredit.text = (kredit + 100).ToString();
                                         bMouse = "5";
-                                        TombolBetCollect.GetComponent<Button>().interactable = true;
+                                        TombolBetCollect.interactable = true;
                                         Invoke("TimerNilai", 0.0000470000f);
                                     }
                                     else
@@ -457,14 +457,14 @@ public partial class MenuPanel : MonoBehaviour
                         {
                             if (N4oK == 0)
                             {
-                                if (this.bMouse != "7")
+                                if (bMouse != "7")
                                 {
                                     // The drained hand bonus is set to 5000 when the round
                                     // finishes.
                                     NilaiBonus4ofAKing.text = "5000";
                                     CancelInvoke("TimerEmpatofAkind");
                                     AKingOf4.text = "4  O F  A  K I N D";
-                                    TombolCoinOut.GetComponent<Button>().interactable = true;
+                                    TombolCoinOut.interactable = true;
                                     DataGlobal.instance.MusicWin = false;
                                     DataGlobal.instance.StopSound();
                                     lanjutMasukHistori();
@@ -477,7 +477,7 @@ public partial class MenuPanel : MonoBehaviour
                                     NilaiAKingOf4.text = (N4oK - 100).ToString();
                                     AngkaCredit.text = (kredit + 100).ToString();
                                     bMouse = "5";
-                                    TombolBetCollect.GetComponent<Button>().interactable = true;
+                                    TombolBetCollect.interactable = true;
                                     if (rom4oK == "1000c")
                                     {
                                         // The room-paced delay for the hand amount.
@@ -500,12 +500,12 @@ public partial class MenuPanel : MonoBehaviour
                         {
                             if (N4oK == 0)
                             {
-                                if (this.bMouse != "7")
+                                if (bMouse != "7")
                                 {
                                     NilaiBonus4ofAKing.text = "5000";
                                     CancelInvoke("TimerEmpatofAkind");
                                     AKingOf4.text = "4  O F  A  K I N D";
-                                    TombolCoinOut.GetComponent<Button>().interactable = true;
+                                    TombolCoinOut.interactable = true;
                                     DataGlobal.instance.MusicWin = false;
                                     DataGlobal.instance.StopSound();
                                     lanjutMasukHistori();
@@ -523,7 +523,7 @@ public partial class MenuPanel : MonoBehaviour
                                         NilaiAKingOf4.text = (N4oK - 100).ToString();
                                         AngkaCredit.text = (kredit + 100).ToString();
                                         bMouse = "5";
-                                        TombolBetCollect.GetComponent<Button>().interactable = true;
+                                        TombolBetCollect.interactable = true;
                                         Invoke("TimerNilai", 0.0001600f);
                                     }
                                     else
@@ -551,7 +551,7 @@ public partial class MenuPanel : MonoBehaviour
                                         NilaiAKingOf4.text = (N4oK - 100).ToString();
                                         AngkaCredit.text = (kredit + 100).ToString();
                                         bMouse = "5";
-                                        TombolBetCollect.GetComponent<Button>().interactable = true;
+                                        TombolBetCollect.interactable = true;
                                         Invoke("TimerNilai", 0.0001600f);
                                     }
                                     else
@@ -574,13 +574,13 @@ public partial class MenuPanel : MonoBehaviour
 
                         if (NFH == 0)
                         {
-                            if (this.bMouse != "7")
+                            if (bMouse != "7")
                             {
                                 // On finishing, NilaiBonusFullHouse is not written back; it keeps
                                 // whatever is left in it.
                                 CancelInvoke("TimerFullHouse");
                                 FullHouse.text = "F U L L H O U S E";
-                                TombolCoinOut.GetComponent<Button>().interactable = true;
+                                TombolCoinOut.interactable = true;
                                 DataGlobal.instance.MusicWin = false;
                                 DataGlobal.instance.StopSound();
                                 lanjutMasukHistori();
@@ -605,7 +605,7 @@ public partial class MenuPanel : MonoBehaviour
                                         NilaiFullHouse.text = (NFH - 100).ToString();
                                         AngkaCredit.text = (kredit + 100).ToString();
                                         bMouse = "5";
-                                        TombolBetCollect.GetComponent<Button>().interactable = true;
+                                        TombolBetCollect.interactable = true;
                                         Invoke("TimerNilai", 0.0002f);
                                     }
                                     else
@@ -623,7 +623,7 @@ public partial class MenuPanel : MonoBehaviour
                                     NilaiFullHouse.text = (NFH - 100).ToString();
                                     AngkaCredit.text = (kredit + 100).ToString();
                                     bMouse = "5";
-                                    TombolBetCollect.GetComponent<Button>().interactable = true;
+                                    TombolBetCollect.interactable = true;
                                     Invoke("TimerNilai", 0.0002f);
                                 }
                             }
@@ -640,7 +640,7 @@ public partial class MenuPanel : MonoBehaviour
                                         NilaiFullHouse.text = (NFH - 100).ToString();
                                         AngkaCredit.text = (kredit + 100).ToString();
                                         bMouse = "5";
-                                        TombolBetCollect.GetComponent<Button>().interactable = true;
+                                        TombolBetCollect.interactable = true;
                                         Invoke("TimerNilai", 0.0002f);
                                     }
                                     else
@@ -657,7 +657,7 @@ public partial class MenuPanel : MonoBehaviour
                                     NilaiFullHouse.text = (NFH - 100).ToString();
                                     AngkaCredit.text = (kredit + 100).ToString();
                                     bMouse = "5";
-                                    TombolBetCollect.GetComponent<Button>().interactable = true;
+                                    TombolBetCollect.interactable = true;
                                     Invoke("TimerNilai", 0.0002f);
                                 }
                             }
@@ -673,11 +673,11 @@ public partial class MenuPanel : MonoBehaviour
                         // multiple of 100 passes 0 and keeps counting below it.
                         if (NFl == 0)
                         {
-                            if (this.bMouse != "7")
+                            if (bMouse != "7")
                             {
                                 CancelInvoke("TimerFlush");
                                 Flush.text = "F L U S H";
-                                TombolCoinOut.GetComponent<Button>().interactable = true;
+                                TombolCoinOut.interactable = true;
                                 DataGlobal.instance.MusicWin = false;
                                 DataGlobal.instance.StopSound();
                                 lanjutMasukHistori();
@@ -690,7 +690,7 @@ public partial class MenuPanel : MonoBehaviour
                             NilaiFlush.text = (NFl - 100).ToString();
                             AngkaCredit.text = (kredit + 100).ToString();
                             bMouse = "5";
-                            TombolBetCollect.GetComponent<Button>().interactable = true;
+                            TombolBetCollect.interactable = true;
                             Invoke("TimerNilai", 0.0002f);
                         }
                         break;
@@ -701,11 +701,11 @@ public partial class MenuPanel : MonoBehaviour
 
                         if (NS == 0)
                         {
-                            if (this.bMouse != "7")
+                            if (bMouse != "7")
                             {
                                 CancelInvoke("TimerStraight");
                                 Straight.text = "S T R A I G H T";
-                                TombolCoinOut.GetComponent<Button>().interactable = true;
+                                TombolCoinOut.interactable = true;
                                 DataGlobal.instance.MusicWin = false;
                                 DataGlobal.instance.StopSound();
                                 lanjutMasukHistori();
@@ -716,7 +716,7 @@ public partial class MenuPanel : MonoBehaviour
                             NilaiStraight.text = (NS - 100).ToString();
                             AngkaCredit.text = (kredit + 100).ToString();
                             bMouse = "5";
-                            TombolBetCollect.GetComponent<Button>().interactable = true;
+                            TombolBetCollect.interactable = true;
                             Invoke("TimerNilai", 0.0002f);
                         }
                         break;
@@ -727,11 +727,11 @@ public partial class MenuPanel : MonoBehaviour
 
                         if (N3 == 0)
                         {
-                            if (this.bMouse != "7")
+                            if (bMouse != "7")
                             {
                                 CancelInvoke("TimerTigaofAkind");
                                 AKingOf3.text = "3  O F  A  K I N D";
-                                TombolCoinOut.GetComponent<Button>().interactable = true;
+                                TombolCoinOut.interactable = true;
                                 DataGlobal.instance.MusicWin = false;
                                 DataGlobal.instance.StopSound();
                                 lanjutMasukHistori();
@@ -742,7 +742,7 @@ public partial class MenuPanel : MonoBehaviour
                             NilaiAKingOf3.text = (N3 - 100).ToString();
                             AngkaCredit.text = (kredit + 100).ToString();
                             bMouse = "5";
-                            TombolBetCollect.GetComponent<Button>().interactable = true;
+                            TombolBetCollect.interactable = true;
                             Invoke("TimerNilai", 0.0002f);
                         }
                         break;
@@ -753,12 +753,12 @@ public partial class MenuPanel : MonoBehaviour
 
                         if (NP2 == 0)
                         {
-                            if (this.bMouse != "7")
+                            if (bMouse != "7")
                             {
                                 CancelInvoke("TimerDuaPair");
                                 // This label text is written as it stands.
                                 Pair2.text = "2 PAIR 10";
-                                TombolCoinOut.GetComponent<Button>().interactable = true;
+                                TombolCoinOut.interactable = true;
                                 DataGlobal.instance.MusicWin = false;
                                 DataGlobal.instance.StopSound();
                                 lanjutMasukHistori();
@@ -769,7 +769,7 @@ public partial class MenuPanel : MonoBehaviour
                             NilaiPair2.text = (NP2 - 100).ToString();
                             AngkaCredit.text = (kredit + 100).ToString();
                             bMouse = "5";
-                            TombolBetCollect.GetComponent<Button>().interactable = true;
+                            TombolBetCollect.interactable = true;
                             Invoke("TimerNilai", 0.0002f);
                         }
                         break;
@@ -780,11 +780,11 @@ public partial class MenuPanel : MonoBehaviour
 
                         if (NPP == 0)
                         {
-                            if (this.bMouse != "7")
+                            if (bMouse != "7")
                             {
                                 CancelInvoke("TimerAcePair");
                                 AcePair.text = "PAIR AS";
-                                TombolCoinOut.GetComponent<Button>().interactable = true;
+                                TombolCoinOut.interactable = true;
                                 DataGlobal.instance.MusicWin = false;
                                 DataGlobal.instance.StopSound();
                                 lanjutMasukHistori();
@@ -795,7 +795,7 @@ public partial class MenuPanel : MonoBehaviour
                             NilaiAcePair.text = (NPP - 100).ToString();
                             AngkaCredit.text = (kredit + 100).ToString();
                             bMouse = "5";
-                            TombolBetCollect.GetComponent<Button>().interactable = true;
+                            TombolBetCollect.interactable = true;
                             Invoke("TimerNilai", 0.0002f);
                         }
                         break;
@@ -838,7 +838,7 @@ public partial class MenuPanel : MonoBehaviour
                             // bMouse is "8" while a jackpot counts, not "5" as on the regular
                             // path.
                             bMouse = "8";
-                            TombolBetCollect.GetComponent<Button>().interactable = true;
+                            TombolBetCollect.interactable = true;
                             // The pacing here matches the regular path for the same hand. Rooms
                             // other than "1000c" and "2000c" use the shortest delay.
                             if (ricJP == "1000c")
@@ -876,7 +876,7 @@ public partial class MenuPanel : MonoBehaviour
                             NilaiAKingOf5.text = (N95F - 100).ToString();
                             AngkaCredit.text = (kredit + 100).ToString();
                             bMouse = "8";
-                            TombolBetCollect.GetComponent<Button>().interactable = true;
+                            TombolBetCollect.interactable = true;
                             if (ricJP == "1000c")
                             {
                                 Invoke("TimerNilai", 0.0001314700f);
@@ -911,7 +911,7 @@ public partial class MenuPanel : MonoBehaviour
                             NilaiStraightFlush.text = (N8StRF - 100).ToString();
                             AngkaCredit.text = (kredit + 100).ToString();
                             bMouse = "8";
-                            TombolBetCollect.GetComponent<Button>().interactable = true;
+                            TombolBetCollect.interactable = true;
                             if (ricJP == "1000c")
                             {
                                 Invoke("TimerNilai", 0.000369140000f);
@@ -946,7 +946,7 @@ public partial class MenuPanel : MonoBehaviour
                             NilaiAKingOf4.text = (N74oK - 100).ToString();
                             AngkaCredit.text = (kredit + 100).ToString();
                             bMouse = "8";
-                            TombolBetCollect.GetComponent<Button>().interactable = true;
+                            TombolBetCollect.interactable = true;
                             if (ricJP == "1000c")
                             {
                                 Invoke("TimerNilai", 0.00087581f);
