@@ -73,15 +73,10 @@ public class TableDetail : MonoBehaviour
                 MenuPanel.instance.Meja.text = AESEncrypt.Decrypt(DataMeja.Meja[0].meja);
             }
 
-            {
-                MenuPanel.instance.Room.gameObject.SetActive(true);
-                {
-                    DataGlobal.instance.RoomTable = DataGlobal.instance.RoomTableSelected;
-                    MenuPanel.instance.Room.text = DataGlobal.instance.RoomTableSelected;
-
-                }
-                MasukMeja(MenuPanel.instance.Username.text, MenuPanel.instance.Meja.text, DataGlobal.instance.RoomTableSelected);
-            }
+            MenuPanel.instance.Room.gameObject.SetActive(true);
+            DataGlobal.instance.RoomTable = DataGlobal.instance.RoomTableSelected;
+            MenuPanel.instance.Room.text = DataGlobal.instance.RoomTableSelected;
+            MasukMeja(MenuPanel.instance.Username.text, MenuPanel.instance.Meja.text, DataGlobal.instance.RoomTableSelected);
             MenuPanel.instance.Full.gameObject.SetActive(true);
             MenuPanel.instance.AngkaFull.gameObject.SetActive(true);
             MenuPanel.instance.AngkaFull.text = AESEncrypt.Decrypt(DataMeja.Meja[0].colok);
