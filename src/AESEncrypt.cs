@@ -27,8 +27,10 @@ public class AESEncrypt
         byte[] ret = outStr.ToArray();
         outStr.Close();
         cryptoStream.Close();
-        return System.Convert.ToBase64String(ret, 0, ret.Length);
+        return Convert.ToBase64String(ret, 0, ret.Length);
     }
+
+    #endregion
 
     #region Decrypt
 
@@ -62,10 +64,9 @@ public class AESEncrypt
     }
 
     #endregion
-    #endregion
     public static string Encrypt(string stringToEncrypt)
     {
-        byte[] key = SHA256.Create().ComputeHash(System.Text.Encoding.ASCII.GetBytes(password));
+        byte[] key = SHA256.Create().ComputeHash(Encoding.ASCII.GetBytes(password));
 
         byte[] iv = new byte[16];
         return EncryptString(stringToEncrypt,key,iv);
@@ -73,7 +74,7 @@ public class AESEncrypt
 
     public static string Decrypt(string stringToDecrypt)
     {
-        byte[] key = SHA256.Create().ComputeHash(System.Text.Encoding.ASCII.GetBytes(password));
+        byte[] key = SHA256.Create().ComputeHash(Encoding.ASCII.GetBytes(password));
 
         byte[] iv = new byte[16];
 

@@ -6,7 +6,7 @@ public static class MD5
 {
     public static string Encrypt(string strToEncrypt)
     {
-        System.Text.UTF8Encoding ue = new System.Text.UTF8Encoding();
+        UTF8Encoding ue = new UTF8Encoding();
         byte[] bytes = ue.GetBytes(strToEncrypt);
 
         // hash bytes
