@@ -509,7 +509,7 @@ public partial class MenuPanel : MonoBehaviour
                 Pilihan=false;
                 BackgroundAktif();
             }
-            catch (Exception e)
+            catch (Exception)
             {
                 PosisiKartu=1;
             }
@@ -521,7 +521,7 @@ public partial class MenuPanel : MonoBehaviour
                 TampilKartu(1, bSatu);
                 MusicManager.instance.SoundKartuBuka();
             }
-            catch (Exception e)
+            catch (Exception)
             {
                 PosisiKartu=2;
             }
@@ -533,7 +533,7 @@ public partial class MenuPanel : MonoBehaviour
                 Kartu[(posisiBerapa * 7) + 2].sprite = tutup[modeBerapa];
                 MusicManager.instance.SoundKartuBuka();
             } 
-            catch (Exception e)
+            catch (Exception)
             {
                 PosisiKartu=3;
             }
@@ -545,7 +545,7 @@ public partial class MenuPanel : MonoBehaviour
                 TampilKartu(3, bTiga);
                 MusicManager.instance.SoundKartuBuka();
             } 
-            catch (Exception e)
+            catch (Exception)
             {
                 PosisiKartu=4;
             }
@@ -557,7 +557,7 @@ public partial class MenuPanel : MonoBehaviour
                 bMouse = "1";
                 masukKartu();                
             }
-            catch (Exception e)
+            catch (Exception)
             {
                 PosisiKartu=5;
             }
@@ -572,7 +572,7 @@ public partial class MenuPanel : MonoBehaviour
                 TombolDeal.interactable=true;
                 PosisiKartu=0;
             }
-            catch (Exception e)
+            catch (Exception)
             {
                 PosisiKartu=6;
             }
@@ -589,7 +589,7 @@ public partial class MenuPanel : MonoBehaviour
                 Kartu[(posisiBerapa * 7) + 4].sprite = tutup[modeBerapa];
                 MusicManager.instance.SoundKartuBuka();
             }
-            catch (Exception e)
+            catch (Exception)
             {
                 PosisiKartu=1;
             }
@@ -601,7 +601,7 @@ public partial class MenuPanel : MonoBehaviour
                 TampilKartu(5, bLima);
                 MusicManager.instance.SoundKartuBuka();
             }
-            catch (Exception e)
+            catch (Exception)
             {
                 PosisiKartu=2;
             }
@@ -617,7 +617,7 @@ public partial class MenuPanel : MonoBehaviour
                 TombolDeal.interactable=true;
                 PosisiKartu=0;
             }
-            catch (Exception e)
+            catch (Exception)
             {
                 PosisiKartu=3;
             }
@@ -634,7 +634,7 @@ public partial class MenuPanel : MonoBehaviour
                 TampilKartu(6, bEnam);
                 MusicManager.instance.SoundKartuBuka();
             }
-            catch (Exception e)
+            catch (Exception)
             {
                 PosisiKartu=1;
             }
@@ -650,7 +650,7 @@ public partial class MenuPanel : MonoBehaviour
                 TombolDeal.interactable=true;
                 PosisiKartu=0;
             }
-            catch (Exception e)
+            catch (Exception)
             {
                 PosisiKartu=2;
             }
@@ -667,7 +667,7 @@ public partial class MenuPanel : MonoBehaviour
                 TampilKartu(7, bTujuh);
                 MusicManager.instance.SoundKartuBuka();
             }
-            catch (Exception e)
+            catch (Exception)
             {
                 PosisiKartu=1;
             }
@@ -679,7 +679,7 @@ public partial class MenuPanel : MonoBehaviour
                 TampilKartu(2, bDua);
                 MusicManager.instance.SoundKartuBuka();
             }
-            catch (Exception e)
+            catch (Exception)
             {
                 PosisiKartu=2;
             }
@@ -691,7 +691,7 @@ public partial class MenuPanel : MonoBehaviour
                 TampilKartu(4, bEmpat);
                 MusicManager.instance.SoundKartuBuka();
             }
-            catch (Exception e)
+            catch (Exception)
             {
                 PosisiKartu=3;
             }
@@ -707,7 +707,7 @@ public partial class MenuPanel : MonoBehaviour
                 PosisiKartu=0;
                 scanRoyalFlush3();
             }
-            catch (Exception e)
+            catch (Exception)
             {
                 PosisiKartu=0;
             }
@@ -724,7 +724,7 @@ public partial class MenuPanel : MonoBehaviour
                 Kartu[(posisiBerapa * 7) + 4].sprite = tutup[modeBerapa];
                 MusicManager.instance.SoundKartuBuka();
             }
-            catch (Exception e)
+            catch (Exception)
             {
                 PosisiKartu=1;
             }
@@ -736,7 +736,7 @@ public partial class MenuPanel : MonoBehaviour
                 TampilKartu(5, bLima);
                 MusicManager.instance.SoundKartuBuka();
             }
-            catch (Exception e)
+            catch (Exception)
             {
                 PosisiKartu=2;
             }
@@ -748,7 +748,7 @@ public partial class MenuPanel : MonoBehaviour
                 TampilKartu(6, bEnam);
                 MusicManager.instance.SoundKartuBuka();
             }
-            catch (Exception e)
+            catch (Exception)
             {
                 PosisiKartu=3;
             }
@@ -760,7 +760,7 @@ public partial class MenuPanel : MonoBehaviour
                 TampilKartu(7, bTujuh);
                 MusicManager.instance.SoundKartuBuka();
             }
-            catch (Exception e)
+            catch (Exception)
             {
                 PosisiKartu=4;
             }
@@ -772,7 +772,7 @@ public partial class MenuPanel : MonoBehaviour
                 TampilKartu(2, bDua);
                 MusicManager.instance.SoundKartuBuka();
             }
-            catch (Exception e)
+            catch (Exception)
             {
                 PosisiKartu=5;
             }
@@ -784,7 +784,7 @@ public partial class MenuPanel : MonoBehaviour
                 TampilKartu(4, bEmpat);
                 MusicManager.instance.SoundKartuBuka();
             }
-            catch (Exception e)
+            catch (Exception)
             {
                 PosisiKartu=6;
             }
@@ -800,7 +800,7 @@ public partial class MenuPanel : MonoBehaviour
                 PosisiKartu=0;
                 scanRoyalFlush3();
             }
-            catch (Exception e)
+            catch (Exception)
             {
                 PosisiKartu=0;
             }
